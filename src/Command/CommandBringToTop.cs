@@ -1,0 +1,53 @@
+using Kingdee.BOS.FormDesigner.widget;
+using System;
+
+namespace Kingdee.BOS.FormDesigner.Command
+{
+    /// <summary>
+    /// Undoable command that raises a widget's control to the top of the z-order.
+    /// </summary>
+    public class CommandBringToTop : ICommand
+	{
+		private WidgetItemBase optItem;
+
+		private OverlayWindow overWnd;
+
+		private IntPtr handleBefore;
+
+		public CommandBringToTop(WidgetItemBase item, OverlayWindow wnd)
+		{
+			this.optItem = item;
+			this.overWnd = wnd;
+		}
+
+		public void execute()
+		{
+			// 3u is the GW_HWNDPREV flag of the Win32 GetWindow call: the window just above this
+			// one. Zero means it is already on top, so nothing changes and undo also does nothing.
+			this.handleBefore = Win32Api.GetWindow(this.optItem.getControl().Handle, 3u);
+			if (this.handleBefore == new System.IntPtr(0))
+			{
+				return;
+			}
+			this.optItem.getControl().BringToFront();
+			this.overWnd.resetItemLayer(this.optItem);
+		}
+
+		public void unExecute()
+		{
+			if (this.handleBefore == new System.IntPtr(0))
+			{
+				return;
+			}
+			// Puts the control back below its former upper neighbour. Flags 3u (SWP_NOSIZE |
+			// SWP_NOMOVE) keep its size and position.
+			Win32Api.SetWindowPos(this.optItem.getControl().Handle, this.handleBefore, 0, 0, 0, 0, 3u);
+			this.overWnd.resetItemLayer(this.optItem);
+		}
+
+		public string getDescription()
+		{
+            return this.optItem.getTypeName() + " " + this.optItem.getControl().Name + Kingdee.BOS.Resource.ResManager.LoadKDString("置于顶层", "002430030008221", (Kingdee.BOS.Resource.SubSystemType)2, new object[0]);
+		}
+	}
+}
