@@ -3,8 +3,6 @@ using Kingdee.BOS.WinForm.Ctrl;
 using System.Windows.Forms;
 using Kingdee.BOS.FormDesigner.widget;
 using System.Drawing;
-using Kingdee.BOS.Orm.DataEntity;
-using Kingdee.BOS.WinForm;
 using DevExpress.XtraVerticalGrid;
 using Kingdee.BOS.FormDesigner.Command;
 using Kingdee.BOS.FormDesigner.Component;
@@ -195,6 +193,11 @@ namespace Kingdee.BOS.FormDesigner
         {
             this.overWnd.getCommandList().addCommand(cmd);
         }
+
+        /// <summary>
+        /// Hide mode, toggled by the host's mnuFmtHide bar item.
+        /// </summary>
+        public bool IsHideMode { get; set; }
 
         public bool IsDesignTabIndexMode
         {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Kingdee.BOS.WinForm.Ctrl;
 using DevExpress.XtraVerticalGrid;
-using Kingdee.BOS.WinForm.Util;
 
 namespace Kingdee.BOS.FormDesigner
 {

@@ -8,6 +8,10 @@ namespace Kingdee.BOS.FormDesigner
 		None,
 		SelectRange,
 		DragHandle,
-		DragObject
+		DragObject,
+		/// <summary>
+		/// A drag started on an item's body; it moves the selection as DragObject does.
+		/// </summary>
+		DragWholeItem = DragObject
 	}
 }

@@ -161,4 +161,50 @@ namespace Kingdee.BOS.FormDesigner
             _bindObject.invalidate();
         }
     }
+
+    /// <summary>
+    /// The smart tag's popup: a borderless tool window that draws its Title in a caption strip of
+    /// TitleHeight above the handler's control.
+    /// </summary>
+    public class frmSmartTag : Form
+    {
+        public frmSmartTag()
+        {
+            FormBorderStyle = FormBorderStyle.None;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.Manual;
+        }
+
+        protected override CreateParams CreateParams
+        {
+            get
+            {
+                CreateParams cp = base.CreateParams;
+                cp.ExStyle |= 0x80; //WS_EX_TOOLWINDOW
+                return cp;
+            }
+        }
+
+        public string Title
+        {
+            get { return Text; }
+            set
+            {
+                Text = value;
+                Invalidate();
+            }
+        }
+
+        public int TitleHeight
+        {
+            get { return Font.Height + 4; }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            e.Graphics.FillRectangle(SystemBrushes.ActiveCaption, 0, 0, Width, TitleHeight);
+            TextRenderer.DrawText(e.Graphics, Title, Font, new Point(2, 2), SystemColors.ActiveCaptionText);
+        }
+    }
 }

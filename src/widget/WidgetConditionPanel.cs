@@ -1,4 +1,3 @@
-using Kingdee.BOS.FormDesigner.state;
 using Kingdee.BOS.Resource;
 using Kingdee.BOS.WinForm.CommonFilter;
 using System.Collections.Generic;

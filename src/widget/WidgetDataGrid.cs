@@ -3,7 +3,6 @@ using Kingdee.BOS.Resource;
 using System.Drawing;
 using Kingdee.BOS;
 using System.Windows.Forms;
-using Kingdee.BOS.NotePrinting.ReportOne.Common.Element;
 using Kingdee.BOS.NotePrinting.ReportOne.Common.Utils;
 
 namespace Kingdee.BOS.FormDesigner.widget

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Kingdee.BOS;
 using Kingdee.BOS.FormDesigner;
-using Kingdee.BOS.FormDesigner.Editor;
 using Kingdee.BOS.Resource;
 using Kingdee.BOS.WinForm.Ctrl;
 /// <summary>

@@ -4,7 +4,6 @@ using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using Kingdee.BOS.WinForm.Ctrl;
 using Kingdee.BOS;
-using Kingdee.BOS.FormDesigner.Editor;
 
 namespace Kingdee.BOS.FormDesigner.widget
 {

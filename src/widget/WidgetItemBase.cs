@@ -1,5 +1,4 @@
 using Kingdee.BOS.FormDesigner.Command;
-using Kingdee.BOS.FormDesigner.state;
 using Kingdee.BOS.Resource;
 using Kingdee.BOS.WinForm.Ctrl;
 using System;

@@ -4,7 +4,6 @@ using Kingdee.BOS.Resource;
 using Kingdee.BOS.WinForm.Ctrl;
 using Kingdee.BOS;
 using DevExpress.XtraBars;
-using Kingdee.BOS.FormDesigner.Editor;
 
 namespace Kingdee.BOS.FormDesigner.widget
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using DevExpress.XtraVerticalGrid;
-using DevExpress.XtraGrid.Columns;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 using DevExpress.XtraGrid;

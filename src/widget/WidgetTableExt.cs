@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraVerticalGrid;
-using DevExpress.XtraGrid.Columns;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 using DevExpress.XtraGrid;
