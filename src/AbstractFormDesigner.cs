@@ -239,6 +239,7 @@ namespace Kingdee.BOS.FormDesigner
 				dictionary.Add("MNUNETCONTROL", 32);
 				dictionary.Add("MNUPERMISSIONCTRLSET", 33);
 				dictionary.Add("MNUMAKEPACK", 34);
+				dictionary.Add("MNUFMTALIGCENTERV", 35);
 				// The switch runs only for a name found in the table.
 				int num;
 				if (dictionary.TryGetValue(text, out num))
@@ -356,6 +357,9 @@ namespace Kingdee.BOS.FormDesigner
 						break;
 					case 34:
 						this.MakePack();
+						break;
+					case 35:
+                        this.Designer.Toolbar.AlignCenters();
 						break;
 					}
 				}

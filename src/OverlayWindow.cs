@@ -484,7 +484,7 @@ namespace Kingdee.BOS.FormDesigner
         public void RemoveControl(Control ctrl, Control parent)
         {
             WidgetItemBase item = null;
-            item = createWidgetItem(ctrl);
+            item = getItemFromControl(ctrl);
             if (item != null)
             {
                 if (isAddToUndo())
@@ -820,7 +820,7 @@ namespace Kingdee.BOS.FormDesigner
 
         private bool isHandle(HitResult ht)
         {
-            if (ht == HitResult.BottomHandle_Value || ht == HitResult.BottomLeftHandle_Value || ht == HitResult.BottomRightHandle_Value || ht == HitResult.Control2Width_Value || ht == HitResult.GridHLine_Value || ht == HitResult.GridVLine_Value || ht == HitResult.InDragMoveHandle_Value || ht == HitResult.LabelWidth_Value || ht == HitResult.LeftHandle_Value || ht == HitResult.RightHandle_Value || ht == HitResult.TopHandle_Value || ht == HitResult.TopLeftHandle_Value)
+            if (ht == HitResult.BottomHandle_Value || ht == HitResult.BottomLeftHandle_Value || ht == HitResult.BottomRightHandle_Value || ht == HitResult.Control2Width_Value || ht == HitResult.GridHLine_Value || ht == HitResult.GridVLine_Value || ht == HitResult.InDragMoveHandle_Value || ht == HitResult.LabelWidth_Value || ht == HitResult.LeftHandle_Value || ht == HitResult.RightHandle_Value || ht == HitResult.TopHandle_Value || ht == HitResult.TopLeftHandle_Value || ht == HitResult.TopRightHandle_Value)
             {
                 return true;
             }
@@ -1251,6 +1251,7 @@ namespace Kingdee.BOS.FormDesigner
         /// </summary>
         public void setComponentParent(Control comp, Control parent, Object para, Rectangle oldPosition)
         {
+            Control oldParent = comp.Parent;
             if (comp.Parent != parent || parent is TableLayoutPanel || parent is FlowLayoutPanel)
             {
                 if (!(parent is DevExpress.XtraTab.XtraTabControl))
@@ -1292,7 +1293,7 @@ namespace Kingdee.BOS.FormDesigner
                 WidgetItemBase item = getItemFromControl(comp);
                 resetItemLayer(item);
             }
-            this.getEventsProxy().FireControlPositionChanged(comp, parent, oldPosition, para);
+            this.getEventsProxy().FireControlPositionChanged(comp, oldParent, oldPosition, para);
         }
 
         /// <summary>

@@ -304,6 +304,7 @@ namespace Kingdee.BOS.FormDesigner
                    }
                    overWnd.getCommandList().EndMultiCommand();
                }
+               overWnd.getCommandList().EndMultiCommand();
            }
            overWnd.Cursor = Cursors.Default;
 

@@ -428,8 +428,8 @@ namespace Kingdee.BOS.FormDesigner
             }
             SortedArray<WidgetItemBase> sa = new SortedArray<WidgetItemBase>(overWnd.getSelection().getCount());
             sa.AllowMulti = true;
-            sa.AddRange(overWnd.getSelection().getSelectList());
             sa.Comparer = new TopCompare();
+            sa.AddRange(overWnd.getSelection().getSelectList());
             overWnd.getCommandList().PrepareMultiCommand();
             WidgetItemBase item = sa[0];
             Rectangle rect = item.getClientRect();

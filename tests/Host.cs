@@ -28,6 +28,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
         {
             Designer = new Designer(Panel, null);
             Designer.syncByControls();
+            Designer.setSize(Panel.ClientSize);
             return Designer;
         }
 

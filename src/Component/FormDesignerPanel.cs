@@ -73,11 +73,13 @@ namespace Kingdee.BOS.FormDesigner.Component
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            // Marks the next drag-over as the first move, which records the down point and chooses
-            // the drag mode.
+            // A press on the selected form takes the handle under it; as the first move, it
+            // records the down point and chooses the drag mode.
             if (selected)
             {
+                this.hitResult = HitTest(e.Location);
                 mouseDownFirstMove = true;
+                TrackPointer(e.Location);
             }
             base.OnMouseDown(e);
         }
@@ -97,8 +99,12 @@ namespace Kingdee.BOS.FormDesigner.Component
         protected override void OnDragOver(DragEventArgs drgevent)
         {
             base.OnDragOver(drgevent);
+            TrackPointer(new Point(drgevent.X, drgevent.Y));
+        }
+
+        void TrackPointer(Point pt)
+        {
             this.Cursor = item.getCursor(this.hitResult);
-            Point pt = new Point(drgevent.X, drgevent.Y);
             PointerToolMouseMove(pt);
             // Remembered so the next move can compute the previous offset.
             movePoint = pt;
@@ -182,20 +188,11 @@ namespace Kingdee.BOS.FormDesigner.Component
         {
             base.OnMouseMove(e);
 
-            // Hit result and cursor are refreshed only while the left button is held on a selected
-            // form.
+            // While the left button is held on a selected form, the drag its press started is
+            // tracked.
             if (e.Button == MouseButtons.Left && this.selected)
             {
-                HitResult hr = HitTest(e.Location);
-                if (hr != HitResult.None_Value)
-                {
-                    this.Cursor = item.getCursor(hr);
-                }
-                else
-                {
-                    this.Cursor = Cursors.Default;
-                }
-                this.hitResult = hr;
+                TrackPointer(e.Location);
             }
         }
 

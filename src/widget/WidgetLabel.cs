@@ -34,6 +34,7 @@ namespace Kingdee.BOS.FormDesigner.widget
                 edit.EditValue = ((KDLabel)control).LocalText;
                 edit.Visible = true;
                 edit.Focus();
+                overWnd.EditItem = control;
             }
         }
     }

@@ -75,8 +75,9 @@ namespace Kingdee.BOS.FormDesigner.widget {
                 onPropertyChanged(PropertyType.LabelWidth_Value, c.SplitterPosition, value);
                 return;
             }
+            int old = c.SplitterPosition;
             c.SplitterPosition = value;
-            overWnd.getEventsProxy().FireSplitPositionChanged(c, c.SplitterPosition);
+            overWnd.getEventsProxy().FireSplitPositionChanged(c, old);
 
         }
         public override void setProperty(PropertyType pt, object value) {

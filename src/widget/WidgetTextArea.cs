@@ -30,6 +30,7 @@ namespace Kingdee.BOS.FormDesigner.widget {
                 inplaceEdit.Text = control.Text;
                 inplaceEdit.Visible = true;
                 inplaceEdit.Focus();
+                overWnd.EditItem = control;
             }
         }
     }
