@@ -44,7 +44,22 @@ namespace Kingdee.BOS.FormDesigner.Tests
 
         public void Call(string handler, EventArgs e)
         {
-            typeof(OverlayWindow).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(Overlay, new object[] { e });
+            Call(Overlay, handler, e);
+        }
+
+        /// <summary>Calls a control's protected event handler, such as OnMouseDown.</summary>
+        public static void Call(Control control, string handler, EventArgs e)
+        {
+            for (Type type = control.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo method = type.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { e.GetType() }, null);
+                if (method != null)
+                {
+                    method.Invoke(control, new object[] { e });
+                    return;
+                }
+            }
+            throw new MissingMethodException(handler);
         }
 
         public void Down(int x, int y, MouseButtons button = MouseButtons.Left)
