@@ -26,7 +26,8 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Control copyB = host.Panel.Controls["bCopy"];
                 Assert.Equal(new Rectangle(15, 35, 60, 20), copyA.Bounds);
                 Assert.Equal("B", copyB.Text);
-                Assert.Equal(new[] { copyA, copyB }, new[] { selection.getSelectedControls()[0], selection.getSelectedControls()[1] });
+                Assert.Equal(2, selection.getCount());
+                Assert.True(selection.isItemSelected(host.Item(copyA)) && selection.isItemSelected(host.Item(copyB)));
                 Assert.True(host.Panel.Controls.GetChildIndex(copyA) < host.Panel.Controls.GetChildIndex(a));
                 Assert.True(host.Panel.Controls.GetChildIndex(copyB) < 2);
 
