@@ -10,8 +10,8 @@ namespace Kingdee.BOS.FormDesigner
 		DragHandle,
 		DragObject,
 		/// <summary>
-		/// A drag started on an item's body; it moves the selection as DragObject does.
+		/// A drag started on an item's body (InObject) rather than on its move handle.
 		/// </summary>
-		DragWholeItem = DragObject
+		DragWholeItem
 	}
 }

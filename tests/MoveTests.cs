@@ -37,6 +37,22 @@ namespace Kingdee.BOS.FormDesigner.Tests
         }
 
         [Fact]
+        public void TopRightHandleWinsOverAControlLyingOnIt()
+        {
+            KDPanel panel = new KDPanel { Name = "p", Bounds = new Rectangle(30, 40, 150, 100) };
+            KDLabel over = new KDLabel { Name = "over", Bounds = new Rectangle(170, 30, 60, 20) };
+            using (Host host = new Host(over, panel))
+            {
+                Designer designer = host.Attach();
+                designer.selectControl(panel);
+                // The label lies over the selected panel's top-right handle at (181,35).
+                host.Drag(183, 37, 30, -10);
+                Assert.Equal(new Rectangle(30, 30, 180, 110), panel.Bounds);
+                Assert.False(designer.getSelection().isItemSelected(host.Item(over)));
+            }
+        }
+
+        [Fact]
         public void CanParentRefusingKeepsTheControlWhereItWas()
         {
             KDLabel a = new KDLabel { Name = "a", Bounds = new Rectangle(10, 10, 60, 20) };
