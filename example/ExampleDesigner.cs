@@ -14,11 +14,12 @@ namespace Example
     /// </summary>
     public class ExampleDesigner : AbstractFormDesigner
     {
-        public static readonly string[] Kinds = { "Label", "Text field", "Button", "Panel", "Group", "Separator", "Rectangle" };
+        public static readonly string[] Kinds = { "Label", "Text field", "Button", "Panel", "Group", "Table layout", "Flow", "Split", "Tabs", "Table", "Separator", "Rectangle" };
+
+        private static int created;
 
         private readonly Designer designer;
         private readonly ToolStrip bar;
-        private int created;
 
         public ExampleDesigner(Control designedForm, ToolStrip bar)
         {
@@ -64,7 +65,7 @@ namespace Example
 
         protected override void PrepareCopyControl(object sender, PrepareCopyControlEventArgs e)
         {
-            Control copy = Create(Array.Find(Kinds, kind => Create(kind).GetType() == e.Component.GetType()) ?? Kinds[0]);
+            Control copy = Create(Kinds[e.Component.Tag is int ? (int)e.Component.Tag : 0]);
             copy.Text = e.Component.Text;
             copy.Bounds = e.Bounds;
             designer.add(copy, e.Parent, null);
@@ -78,8 +79,7 @@ namespace Example
 
         protected override void RequestTypeDefaultSize(object sender, RequestTypeDefaultSizeEventArgs e)
         {
-            Control control = Create(Kinds[e.CreateType]);
-            e.Size = control.Size;
+            e.Size = Create(Kinds[e.CreateType]).Size;
         }
 
         protected override void SmartTagClicked(object sender, SmartTagClickArg e)
@@ -88,10 +88,18 @@ namespace Example
             e.UserControl = new Label { Text = "Name: " + ((Control)sender).Name, Size = new Size(160, 30), BackColor = Color.LightYellow };
         }
 
-        /// <summary>A new control of the kind, with a new name and a size of its own.</summary>
-        private Control Create(string kind)
+        /// <summary>
+        /// A new control of the kind, with a new name and a size of its own; its Tag keeps the kind.
+        /// </summary>
+        public static Control Create(string kind)
         {
-            string name = "ctl" + (++created);
+            Control control = NewControl(kind, "ctl" + (++created));
+            control.Tag = Array.IndexOf(Kinds, kind);
+            return control;
+        }
+
+        private static Control NewControl(string kind, string name)
+        {
             switch (kind)
             {
                 case "Text field":
@@ -102,6 +110,30 @@ namespace Example
                     return new KDPanel { Name = name, Size = new Size(150, 100), BorderStyle = BorderStyle.FixedSingle };
                 case "Group":
                     return new KDContainer { Name = name, Size = new Size(150, 100), Text = "Group" };
+                case "Table layout":
+                    KDTableLayoutPanel table = new KDTableLayoutPanel { Name = name, Size = new Size(180, 100), ColumnCount = 2, RowCount = 2 };
+                    table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
+                    table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
+                    table.RowStyles.Add(new RowStyle(SizeType.Absolute, 50));
+                    table.RowStyles.Add(new RowStyle(SizeType.Absolute, 50));
+                    return table;
+                case "Flow":
+                    return new KDFlowLayoutPanel { Name = name, Size = new Size(180, 100), BorderStyle = BorderStyle.FixedSingle };
+                case "Split":
+                    KDSplitContainer split = new KDSplitContainer { Name = name, Size = new Size(180, 100), SplitterPosition = 80, BorderStyle = BorderStyle.FixedSingle };
+                    split.Panel1.Name = name + "~Panel1";
+                    split.Panel2.Name = name + "~Panel2";
+                    return split;
+                case "Tabs":
+                    KDTabbedPane tabs = new KDTabbedPane { Name = name, Size = new Size(180, 100) };
+                    tabs.TabPages.Add(new KDTabPage { Name = name + "Page1", Text = "First" });
+                    tabs.TabPages.Add(new KDTabPage { Name = name + "Page2", Text = "Second" });
+                    return tabs;
+                case "Table":
+                    KDTable grid = new KDTable { Name = name, Size = new Size(190, 100) };
+                    grid.Columns.Add("colCode", "Code");
+                    grid.Columns.Add("colName", "Name");
+                    return grid;
                 case "Separator":
                     return new KDSeparator { Name = name, Size = new Size(150, 6) };
                 case "Rectangle":

@@ -68,32 +68,20 @@ namespace Example
             };
         }
 
+        /// <summary>Puts one control of each kind on the designed form, a label inside the containers.</summary>
         private static void FillDesignedForm(Control form)
         {
-            KDItemContainer item = new KDItemContainer { Name = "txtName", Bounds = new Rectangle(20, 20, 220, 22), LabelText = "Name", Control = new TextBox() };
-            KDLabel label = new KDLabel { Name = "lblTitle", Bounds = new Rectangle(270, 20, 100, 20), Text = "Title" };
-            KDPanel panel = new KDPanel { Name = "pnlMain", Bounds = new Rectangle(20, 60, 180, 100), BorderStyle = BorderStyle.FixedSingle };
-            panel.Controls.Add(new KDLabel { Name = "lblInPanel", Bounds = new Rectangle(10, 10, 100, 20), Text = "In panel" });
-            KDContainer group = new KDContainer { Name = "grpInfo", Bounds = new Rectangle(220, 60, 180, 100), Text = "Info" };
-            group.ContentPanel.Controls.Add(new KDLabel { Name = "lblInGroup", Bounds = new Rectangle(10, 10, 100, 20), Text = "In group" });
-            KDTableLayoutPanel table = new KDTableLayoutPanel { Name = "tblLayout", Bounds = new Rectangle(420, 60, 180, 100), ColumnCount = 2, RowCount = 2 };
-            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
-            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
-            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 50));
-            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 50));
-            KDFlowLayoutPanel flow = new KDFlowLayoutPanel { Name = "flwItems", Bounds = new Rectangle(20, 180, 180, 100), BorderStyle = BorderStyle.FixedSingle };
-            KDSplitContainer split = new KDSplitContainer { Name = "splMain", Bounds = new Rectangle(220, 180, 180, 100), SplitterPosition = 80, BorderStyle = BorderStyle.FixedSingle };
-            split.Panel1.Name = "splMain~Panel1";
-            split.Panel2.Name = "splMain~Panel2";
-            KDTabbedPane tabs = new KDTabbedPane { Name = "tabMain", Bounds = new Rectangle(420, 180, 180, 100) };
-            tabs.TabPages.Add(new KDTabPage { Name = "tabPage1", Text = "First" });
-            tabs.TabPages.Add(new KDTabPage { Name = "tabPage2", Text = "Second" });
-            KDTable grid = new KDTable { Name = "grdLines", Bounds = new Rectangle(20, 300, 380, 100) };
-            grid.Columns.Add("colCode", "Code");
-            grid.Columns.Add("colName", "Name");
-            KDSeparator separator = new KDSeparator { Name = "sepBottom", Bounds = new Rectangle(20, 420, 580, 6) };
-            KDRect rect = new KDRect { Name = "rctFrame", Bounds = new Rectangle(420, 300, 180, 100) };
-            form.Controls.AddRange(new Control[] { item, label, panel, group, table, flow, split, tabs, grid, separator, rect });
+            for (int i = 0; i < ExampleDesigner.Kinds.Length; i++)
+            {
+                Control control = ExampleDesigner.Create(ExampleDesigner.Kinds[i]);
+                control.Location = new Point(10 + (i % 3) * 205, 20 + (i / 3) * 110);
+                form.Controls.Add(control);
+                Control container = control is KDContainer ? ((KDContainer)control).ContentPanel : control;
+                if (control is KDPanel || control is KDContainer || control is KDFlowLayoutPanel)
+                {
+                    container.Controls.Add(ExampleDesigner.Create("Label"));
+                }
+            }
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
