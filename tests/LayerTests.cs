@@ -20,6 +20,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 designer.selectControl(c);
                 designer.Toolbar.BringToFront();
                 Assert.Same(c, z[0]);
+                Assert.Same(host.Item(c), designer.overWnd.getItemContainer().First.Value);
                 designer.Toolbar.Undo();
                 Assert.Equal(3, z.GetChildIndex(c));
                 designer.Toolbar.Redo();
