@@ -33,9 +33,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             KDTable grid = new KDTable { Name = "grid", Bounds = new Rectangle(10, 300, 150, 80) };
             using (Host host = new Host(table, flow, grid))
             {
-                TestDesigner designer = new TestDesigner(host.Panel);
-                host.Designer = designer.Designer;
-                host.Designer.setSize(host.Panel.ClientSize);
+                TestDesigner designer = host.AttachHost();
                 host.Designer.setCreateType(7);
                 host.Designer.setCreateData("made");
 

@@ -14,8 +14,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             KDLabel b = new KDLabel { Name = "b", Bounds = new Rectangle(10, 50, 40, 20) };
             using (Host host = new Host(a, b))
             {
-                TestDesigner designer = new TestDesigner(host.Panel);
-                host.Designer = designer.Designer;
+                TestDesigner designer = host.AttachHost();
                 SelectionManage selection = host.Designer.getSelection();
                 selection.selectItem(host.Item(a));
                 designer.SetItemsEnabled();
@@ -48,9 +47,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             KDLabel b = new KDLabel { Name = "b", Bounds = new Rectangle(100, 10, 60, 20) };
             using (Host host = new Host(a, b))
             {
-                TestDesigner designer = new TestDesigner(host.Panel);
-                host.Designer = designer.Designer;
-                host.Designer.setSize(host.Panel.ClientSize);
+                TestDesigner designer = host.AttachHost();
                 host.Down(130, 20, MouseButtons.Right);
                 Assert.True(designer.Menu.Visible);
                 designer.Menu.Items["mnuBringToFront"].PerformClick();

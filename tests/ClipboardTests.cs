@@ -14,8 +14,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             KDLabel b = new KDLabel { Name = "b", Bounds = new Rectangle(100, 10, 60, 20), Text = "B" };
             using (Host host = new Host(a, b))
             {
-                TestDesigner designer = new TestDesigner(host.Panel);
-                host.Designer = designer.Designer;
+                TestDesigner designer = host.AttachHost();
                 SelectionManage selection = host.Designer.getSelection();
                 selection.selectItem(host.Item(a));
                 selection.selectItem(host.Item(b));

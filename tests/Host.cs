@@ -32,6 +32,15 @@ namespace Kingdee.BOS.FormDesigner.Tests
             return Designer;
         }
 
+        /// <summary>Makes the designer through a host's AbstractFormDesigner subclass.</summary>
+        public TestDesigner AttachHost()
+        {
+            TestDesigner host = new TestDesigner(Panel);
+            Designer = host.Designer;
+            Designer.setSize(Panel.ClientSize);
+            return host;
+        }
+
         public OverlayWindow Overlay
         {
             get { return Designer.overWnd; }

@@ -32,7 +32,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
         {
             using (Host host = new Host())
             {
-                TestDesigner designer = new TestDesigner(host.Panel);
+                TestDesigner designer = host.AttachHost();
                 designer.Click("mnuFmtLock");
                 Assert.True(designer.Designer.Locked);
                 Assert.True(designer.Item("mnuFmtLock").Checked);
