@@ -29,6 +29,7 @@ namespace Example
             designer.registControlType(typeof(SimpleButton), typeof(WidgetButton));
             designer.setSize(designedForm.ClientSize);
             DoFormatToolItemsEnable();
+            designer.Toolbar.getCommandList().initUndoRedoAction();
         }
 
         public override Designer Designer
