@@ -80,7 +80,10 @@ namespace Example
 
         protected override void RequestTypeDefaultSize(object sender, RequestTypeDefaultSizeEventArgs e)
         {
-            e.Size = Create(Kinds[e.CreateType]).Size;
+            using (Control control = Create(Kinds[e.CreateType]))
+            {
+                e.Size = control.Size;
+            }
         }
 
         protected override void SmartTagClicked(object sender, SmartTagClickArg e)
