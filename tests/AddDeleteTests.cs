@@ -85,11 +85,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             {
                 Designer designer = host.Attach();
                 designer.getEventsProxy().ControlBeforeRemove += (s, e) => e.Cancel = e.Control == kept;
-                SelectionManage selection = designer.getSelection();
-                foreach (Control control in new Control[] { panel, cell, flowed[1], kept })
-                {
-                    selection.selectItem(host.Item(control));
-                }
+                host.Select(panel, cell, flowed[1], kept);
                 designer.Toolbar.DeleteSelect();
                 Assert.Null(panel.Parent);
                 Assert.Null(child.Parent);

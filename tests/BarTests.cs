@@ -15,13 +15,12 @@ namespace Kingdee.BOS.FormDesigner.Tests
             using (Host host = new Host(a, b))
             {
                 TestDesigner designer = host.AttachHost();
-                SelectionManage selection = host.Designer.getSelection();
-                selection.selectItem(host.Item(a));
+                host.Select(a);
                 designer.SetItemsEnabled();
                 Assert.False(designer.Item("mnuFmtAligLeft").Enabled);
                 Assert.True(designer.Item("mnuEditDel").Enabled);
 
-                selection.selectItem(host.Item(b));
+                host.Select(b);
                 designer.SetItemsEnabled();
                 Assert.True(designer.Item("mnuFmtAligLeft").Enabled);
                 Assert.False(designer.Item("mnuFmtEquLabelWidth").Enabled);

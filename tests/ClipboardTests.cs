@@ -16,8 +16,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             {
                 TestDesigner designer = host.AttachHost();
                 SelectionManage selection = host.Designer.getSelection();
-                selection.selectItem(host.Item(a));
-                selection.selectItem(host.Item(b));
+                host.Select(a, b);
                 selection.Copy();
                 selection.Paste();
 
@@ -36,7 +35,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Assert.Same(host.Panel, a.Parent);
 
                 selection.clear();
-                selection.selectItem(host.Item(b));
+                host.Select(b);
                 selection.Cut();
                 Assert.Same(host.Panel, b.Parent);
                 selection.Paste();

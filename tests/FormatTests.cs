@@ -13,15 +13,6 @@ namespace Kingdee.BOS.FormDesigner.Tests
             return new KDLabel { Name = name, Bounds = new Rectangle(x, y, width, height) };
         }
 
-        /// <summary>Selects the controls in turn; the first is the primary one.</summary>
-        private static void Select(Host host, params Control[] controls)
-        {
-            foreach (Control control in controls)
-            {
-                host.Designer.getSelection().selectItem(host.Item(control));
-            }
-        }
-
         [Fact]
         public void AlignAndSizeFollowThePrimaryControl()
         {
@@ -30,7 +21,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             using (Host host = new Host(primary, other))
             {
                 ToolBarOperation bar = host.Attach().Toolbar;
-                Select(host, primary, other);
+                host.Select(primary, other);
                 bar.AlignLefts();
                 Assert.Equal(100, other.Left);
                 bar.AlignCenters();
@@ -64,7 +55,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             using (Host host = new Host(a, b, c))
             {
                 ToolBarOperation bar = host.Attach().Toolbar;
-                Select(host, b, a, c);
+                host.Select(b, a, c);
                 bar.MakeHorizontalSpacingEqual();
                 Assert.Equal(new[] { 0, 100, 200 }, new[] { a.Left, b.Left, c.Left });
                 bar.IncreaseHorizontalSpacing();
@@ -87,7 +78,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             using (Host host = new Host(a, b, c))
             {
                 ToolBarOperation bar = host.Attach().Toolbar;
-                Select(host, b, a, c);
+                host.Select(b, a, c);
                 bar.MakeVerticalSpacingEqual();
                 Assert.Equal(new[] { 0, 100, 200 }, new[] { a.Top, b.Top, c.Top });
                 bar.IncreaseVerticalSpacing();
@@ -110,7 +101,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             using (Host host = new Host(a, b, c))
             {
                 ToolBarOperation bar = host.Attach().Toolbar;
-                Select(host, c, b, a);
+                host.Select(c, b, a);
                 bar.MakeGrid();
                 Assert.Equal(new Rectangle(10, 34, 50, 25), b.Bounds);
                 Assert.Equal(new Rectangle(10, 58, 50, 25), c.Bounds);
@@ -139,7 +130,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Assert.Equal(100, first.LabelWidth);
                 Assert.Equal(80, oldWidth);
 
-                Select(host, second);
+                host.Select(second);
                 host.Item(first).invalidate();
                 designer.Toolbar.ItemContainerSameLabelWidth();
                 Assert.Equal(100, second.LabelWidth);

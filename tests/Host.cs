@@ -51,6 +51,15 @@ namespace Kingdee.BOS.FormDesigner.Tests
             return Overlay.getItemFromControl(control);
         }
 
+        /// <summary>Adds the controls to the selection in turn; the first becomes the primary one.</summary>
+        public void Select(params Control[] controls)
+        {
+            foreach (Control control in controls)
+            {
+                Designer.getSelection().selectItem(Item(control));
+            }
+        }
+
         public void Call(string handler, EventArgs e)
         {
             Call(Overlay, handler, e);

@@ -17,7 +17,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Designer designer = host.Attach();
                 designer.Locked = true;
                 host.Drag(40, 20, 50, 50);
-                designer.getSelection().selectItem(host.Item(b));
+                host.Select(b);
                 designer.Toolbar.AlignLefts();
                 designer.getSelection().changeWidth(10);
                 host.Item(a).setBackColor(Color.Red);

@@ -94,8 +94,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
             {
                 Designer designer = host.Attach();
                 SelectionManage selection = designer.getSelection();
-                selection.selectItem(host.Item(a));
-                selection.selectItem(host.Item(b));
+                host.Select(a, b);
                 designer.overWnd.setMoveStep(4);
                 selection.moveRight();
                 selection.moveDown();
