@@ -455,6 +455,7 @@ namespace Kingdee.BOS.FormDesigner
                 return;
             }
             SortedArray<WidgetItemBase> sa = new SortedArray<WidgetItemBase>(overWnd.getSelection().getCount());
+            sa.AllowMulti = true;
             sa.Comparer = new LeftCompare();
             sa.AddRange(overWnd.getSelection().getSelectList());
             overWnd.getCommandList().PrepareMultiCommand();
@@ -490,6 +491,7 @@ namespace Kingdee.BOS.FormDesigner
             }
 
             SortedArray<WidgetItemBase> sa = new SortedArray<WidgetItemBase>(overWnd.getSelection().getCount());
+            sa.AllowMulti = true;
             sa.Comparer = new LeftCompare();
             sa.AddRange(overWnd.getSelection().getSelectList());
 
@@ -527,6 +529,7 @@ namespace Kingdee.BOS.FormDesigner
                 return;
             }
             SortedArray<WidgetItemBase> sa = new SortedArray<WidgetItemBase>(overWnd.getSelection().getCount());
+            sa.AllowMulti = true;
             sa.Comparer = new TopCompare();
             sa.AddRange(overWnd.getSelection().getSelectList());
 
@@ -563,6 +566,7 @@ namespace Kingdee.BOS.FormDesigner
 
             Rectangle rect = overWnd.getSelection().getPrimaryItem().getClientRect();
             SortedArray<WidgetItemBase> sa = new SortedArray<WidgetItemBase>(overWnd.getSelection().getCount());
+            sa.AllowMulti = true;
             sa.Comparer = new TopCompare();
             sa.AddRange(overWnd.getSelection().getSelectList());
 
@@ -620,6 +624,7 @@ namespace Kingdee.BOS.FormDesigner
                 return;
             }
             SortedArray<WidgetItemBase> sa = new SortedArray<WidgetItemBase>(overWnd.getSelection().getCount());
+            sa.AllowMulti = true;
             sa.Comparer = new TopCompare();
             sa.AddRange(overWnd.getSelection().getSelectList());
 

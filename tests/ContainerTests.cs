@@ -30,19 +30,28 @@ namespace Kingdee.BOS.FormDesigner.Tests
         [Fact]
         public void GridLineDragKeepsTheTableWidth()
         {
-            KDTableLayoutPanel table = new KDTableLayoutPanel { Name = "tbl", Bounds = new Rectangle(10, 10, 200, 60), ColumnCount = 2, RowCount = 1 };
+            KDTableLayoutPanel table = new KDTableLayoutPanel { Name = "tbl", Bounds = new Rectangle(10, 10, 200, 60), ColumnCount = 2, RowCount = 2 };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 80));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 120));
-            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 60));
+            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30));
+            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30));
             using (Host host = new Host(table))
             {
                 Designer designer = host.Attach();
                 int changes = 0;
                 designer.getEventsProxy().TableLayoutPanelChanged += delegate { changes++; };
                 designer.selectControl(table);
-                host.Drag(90, 40, 20, 0);
+                host.Drag(90, 20, 20, 0);
                 Assert.Equal(new[] { 100, 100 }, table.GetColumnWidths());
                 Assert.True(changes > 0);
+
+                // Past the next column's or row's far edge, the drop is refused as its preview is.
+                host.Drag(110, 20, 150, 0);
+                host.Drag(50, 40, 0, 40);
+                Assert.Equal(new[] { 100, 100 }, table.GetColumnWidths());
+                Assert.Equal(new[] { 30, 30 }, table.GetRowHeights());
+                host.Drag(50, 40, 0, -10);
+                Assert.Equal(new[] { 20, 40 }, table.GetRowHeights());
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Kingdee.BOS.FormDesigner.widget;
 using Kingdee.BOS.WinForm.Ctrl;
@@ -89,6 +90,29 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Assert.Equal(new[] { 0, 24, 48 }, new[] { a.Top, b.Top, c.Top });
                 bar.RemoveVerticalSpacing();
                 Assert.Equal(new[] { 0, 20, 40 }, new[] { a.Top, b.Top, c.Top });
+            }
+        }
+
+        [Fact]
+        public void SpacingTakesEveryControlThatSharesAnEdge()
+        {
+            KDLabel a = Label("a", 0, 10, 50, 20);
+            KDLabel b = Label("b", 100, 10, 50, 20);
+            KDLabel c = Label("c", 200, 10, 50, 20);
+            KDLabel d = Label("d", 0, 100, 50, 20);
+            using (Host host = new Host(a, b, c, d))
+            {
+                ToolBarOperation bar = host.Attach().Toolbar;
+                host.Select(a, b, c);
+                bar.MakeVerticalSpacingEqual();
+                Assert.Equal(new[] { 10, 10, 10 }, new[] { a.Top, b.Top, c.Top });
+                host.Designer.getSelection().clear();
+                host.Select(a, b, d);
+                bar.SetVerticalSpacing(4);
+                Assert.Equal(new[] { 10, 34, 58 }, new[] { a.Top, b.Top, d.Top }.OrderBy(top => top));
+                bar.Undo();
+                bar.RemoveHorizontalSpacing();
+                Assert.Equal(new[] { 0, 50, 100 }, new[] { a.Left, d.Left, b.Left }.OrderBy(left => left));
             }
         }
 

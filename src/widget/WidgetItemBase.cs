@@ -282,7 +282,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 					rectangle.Width = 50;
 				}
 				this.overWnd.getInplaceEdit().Bounds = rectangle;
-				this.overWnd.getInplaceEdit().EditValue = (LocaleValue)this.getText();
+				this.overWnd.getInplaceEdit().EditValue = this.getText() as LocaleValue ?? new LocaleValue(this.control.Text);
 				this.overWnd.getInplaceEdit().Visible = true;
 				this.overWnd.getInplaceEdit().BringToFront();
 				this.overWnd.getInplaceEdit().Focus();
@@ -903,9 +903,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 			}
 			if (this.overWnd.isAddToUndo())
 			{
-				// The old value is read from LocalText, so with undo on the control is taken to be
-				// an IKDControl.
-				this.onPropertyChanged(PropertyType.Text_Value, ((IKDControl)this.control).LocalText, value);
+				this.onPropertyChanged(PropertyType.Text_Value, this.getText(), value);
 			}
 			else if (this.control is IKDControl)
 			{

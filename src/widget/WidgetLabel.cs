@@ -33,6 +33,7 @@ namespace Kingdee.BOS.FormDesigner.widget
                 edit.Bounds = rect;
                 edit.EditValue = ((KDLabel)control).LocalText;
                 edit.Visible = true;
+                edit.BringToFront();
                 edit.Focus();
                 overWnd.EditItem = control;
             }

@@ -193,6 +193,11 @@ namespace Kingdee.BOS.FormDesigner.widget {
         public override void endDrag(HitResult hr, Point offset) {
             TableLayoutPanel tableLayoutPanel = (TableLayoutPanel)control;
             if (hr == HitResult.GridVLine_Value) {
+                // A drop that the preview refuses, leaving either column 10 pixels or narrower,
+                // changes nothing.
+                if (curColWidth + offset.X <= 10 || nextColWidth - offset.X <= 10) {
+                    return;
+                }
                 tableLayoutPanel.SuspendLayout();
                 // Moving the line widens one column by offset and narrows its neighbour by the
                 // same amount, so the total width stays the same, e.g. 80/120 with offset +20
@@ -202,6 +207,9 @@ namespace Kingdee.BOS.FormDesigner.widget {
                 tableLayoutPanel.ResumeLayout();
                 getContainerControl().Invalidate(tableLayoutPanel.Bounds, true);
             } else if (hr == HitResult.GridHLine_Value) {
+                if (curRowHeight + offset.Y <= 10 || nextRowHeight - offset.Y <= 10) {
+                    return;
+                }
                 tableLayoutPanel.SuspendLayout();
                 tableLayoutPanel.RowStyles[curRow].Height = curRowHeight + offset.Y;
                 tableLayoutPanel.RowStyles[curRow + 1].Height = nextRowHeight - offset.Y;
@@ -214,8 +222,8 @@ namespace Kingdee.BOS.FormDesigner.widget {
         public override void drawDragHandleRect(HitResult hr, Point offset) {
             TableLayoutPanel tablePanel = (TableLayoutPanel)control;
             if (hr == HitResult.GridVLine_Value) {
-                // The preview line is only drawn while both columns stay wider than 10 pixels; the
-                // drop in endDrag has no such limit.
+                // The preview line is only drawn while both columns stay wider than 10 pixels, and
+                // endDrag applies only such a drop.
                 if (curColWidth + offset.X > 10 && nextColWidth - offset.X > 10) {
                     int[] widths = tablePanel.GetColumnWidths();
                     // Line x is the sum of the widths of columns 0..curCol, i.e. the right edge of
