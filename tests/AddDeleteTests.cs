@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Kingdee.BOS.WinForm.Ctrl;
 using Xunit;
@@ -65,6 +66,41 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 host.Designer.getEventsProxy().QueryCanAdded += (s, e) => e.AllowAdded = false;
                 host.Call("OnDragOver", over);
                 Assert.Equal(DragDropEffects.None, over.Effect);
+            }
+        }
+
+        [Fact]
+        public void UndoAndRedoOfAddingTabsLeaveOneWidgetPerPageAndKeepTheHistory()
+        {
+            KDTabbedPane tabs = new KDTabbedPane { Name = "tabs", Bounds = new Rectangle(10, 10, 300, 150) };
+            KDTabPage[] pages = { new KDTabPage { Name = "page1" }, new KDTabPage { Name = "page2" } };
+            tabs.TabPages.Add(pages[0]);
+            tabs.TabPages.Add(pages[1]);
+            using (Host host = new Host())
+            {
+                TestDesigner designer = host.AttachHost();
+                UndoRedoStateChangedEventArgs state = null;
+                host.Designer.getEventsProxy().UndoRedoStateChanged += (s, e) => state = e;
+                host.Designer.add(tabs, host.Panel, null);
+                host.Select(tabs, pages[1]);
+                for (int i = 0; i < 2; i++)
+                {
+                    host.Designer.Toolbar.Undo();
+                    Assert.Null(tabs.Parent);
+                    Assert.Empty(host.Overlay.getItemContainer());
+                    Assert.Equal(0, host.Designer.getSelection().getCount());
+                    Assert.False(state.CanUndo);
+                    Assert.True(state.CanRedo);
+
+                    host.Designer.Toolbar.Redo();
+                    Assert.Same(host.Panel, tabs.Parent);
+                    Assert.Equal(pages, tabs.Controls.Cast<Control>());
+                    Assert.Equal(3, host.Overlay.getItemContainer().Count);
+                    Assert.Equal(pages, host.Overlay.getItemContainer().Select(item => item.getControl()).OfType<KDTabPage>().OrderBy(page => page.Name));
+                }
+                tabs.SelectedIndex = 1;
+                host.Call("OnDragDrop", Drop(host, 100, 100));
+                Assert.Same(pages[1], designer.Created.Parent);
             }
         }
 

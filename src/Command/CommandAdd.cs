@@ -63,7 +63,11 @@ namespace Kingdee.BOS.FormDesigner.Command
 			if (!this.canceled)
 			{
                 this.overWnd.getEventsProxy().FireCommandAddUnExecute(this.addObject.getControl(), this.bindData);
+				// Undo recording is off while the control is removed, so its children leave the
+				// overlay without adding commands to the history.
+				this.overWnd.setAddToUndo(false);
 				this.overWnd.removeItem(this.addObject, this.parent);
+				this.overWnd.setAddToUndo(true);
 			}
 		}
 

@@ -222,7 +222,8 @@ namespace Kingdee.BOS.FormDesigner.widget
 
 		/// <summary>
 		/// Each child is removed through its own command so undo can put it back in the same table
-		/// cell; with undo off, nothing is done here.
+		/// cell. With undo off, the children stay in the control and only their widgets leave the
+		/// overlay; addItem gives them new ones when the control comes back.
 		/// </summary>
 		protected virtual void removeChildren()
 		{
@@ -242,6 +243,14 @@ namespace Kingdee.BOS.FormDesigner.widget
 					{
 						this.overWnd.getCommandList().addCommand(commandRemove);
 					}
+				}
+				else if (itemFromControl != null)
+				{
+					itemFromControl.removeChildren();
+					this.overWnd.getSelection().unSelectItem(itemFromControl);
+					this.overWnd.getItemContainer().Remove(itemFromControl);
+					this.overWnd.getControlsMap().Remove(current);
+					this.overWnd.getContainers().Remove(current);
 				}
 			}
 		}
