@@ -21,13 +21,18 @@ namespace Example
         private readonly Designer designer;
         private readonly ToolStrip bar;
 
-        public ExampleDesigner(Control designedForm, ToolStrip bar)
+        /// <summary>
+        /// The overlay goes on the surface over the designed form, which sits at X = 0 on it, since
+        /// the designer offsets its in-place editors by the overlay's Y alone.
+        /// </summary>
+        public ExampleDesigner(Control surface, Control designedForm, ToolStrip bar)
         {
             this.bar = bar;
-            AddDesignPanel(designedForm, null);
-            designer = (Designer)designerMap[designedForm];
+            AddDesignPanel(surface, designedForm);
+            designer = (Designer)designerMap[surface];
             designer.registControlType(typeof(SimpleButton), typeof(WidgetButton));
-            designer.setSize(designedForm.ClientSize);
+            // AddDesignPanel made the widgets before the button's widget type was known.
+            designer.syncByControls();
             DoFormatToolItemsEnable();
             designer.Toolbar.getCommandList().initUndoRedoAction();
         }
@@ -37,14 +42,24 @@ namespace Example
             get { return designer; }
         }
 
+        /// <summary>Runs a bar item, then brings the items' states up to date, as a lock changes them.</summary>
         public void BarItemClick(string name)
         {
             if (name == "mnuEditDel")
             {
                 designer.Toolbar.DeleteSelect();
-                return;
             }
-            OnBarItemClick(this, new BarItemClickEventArgs(name));
+            else
+            {
+                OnBarItemClick(this, new BarItemClickEventArgs(name));
+            }
+            DoFormatToolItemsEnable();
+        }
+
+        /// <summary>The Delete key and Ctrl+X delete only while the bar's Delete is enabled.</summary>
+        public bool CanDelete
+        {
+            get { return bar.Items["mnuEditDel"].Enabled; }
         }
 
         public override BOSBarManagerData GetBOSBarManagerData()

@@ -33,7 +33,7 @@ namespace Example
             Text = "Form designer example";
             Size = new Size(900, 640);
 
-            FormContainer designed = new FormContainer { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Bounds = new Rectangle(10, 10, 620, 460), BackColor = SystemColors.Control };
+            FormContainer designed = new FormContainer { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Bounds = new Rectangle(0, 10, 620, 460), BackColor = SystemColors.Control };
             FillDesignedForm(designed);
             FormDesignerPanel surface = new FormDesignerPanel { Dock = DockStyle.Fill };
             surface.Add(designed);
@@ -55,7 +55,7 @@ namespace Example
             Controls.Add(toolbox);
             Controls.Add(bar);
 
-            designer = new ExampleDesigner(designed, bar);
+            designer = new ExampleDesigner(surface, designed, bar);
             toolbox.MouseDown += (s, e) =>
             {
                 int index = toolbox.IndexFromPoint(e.Location);
@@ -99,7 +99,10 @@ namespace Example
             switch (keyData)
             {
                 case Keys.Delete:
-                    designer.Designer.Toolbar.DeleteSelect();
+                    if (designer.CanDelete)
+                    {
+                        designer.BarItemClick("mnuEditDel");
+                    }
                     return true;
                 case Keys.Left:
                     selection.moveLeft();
@@ -121,8 +124,11 @@ namespace Example
                     return true;
                 case Keys.Control | Keys.X:
                     // Cut keeps the controls, so the host deletes them after it.
-                    selection.Cut();
-                    designer.Designer.Toolbar.DeleteSelect();
+                    if (designer.CanDelete)
+                    {
+                        selection.Cut();
+                        designer.BarItemClick("mnuEditDel");
+                    }
                     return true;
                 case Keys.Control | Keys.Z:
                     designer.Designer.Toolbar.Undo();

@@ -665,6 +665,11 @@ namespace Kingdee.BOS.FormDesigner
             overWnd.getCommandList().PrepareMultiCommand();
             foreach (WidgetItemBase item in overWnd.getSelection().getSelectList())
             {
+                // A control already on top (3u is GW_HWNDPREV) is left out, so it records no step.
+                if (Win32Api.GetWindow(item.getControl().Handle, 3u) == IntPtr.Zero)
+                {
+                    continue;
+                }
                 // Each widget gets its own command, added to the list before it runs. Within the
                 // group, one Undo reverses all of them.
                 CommandBringToTop cmd = new CommandBringToTop(item, overWnd);

@@ -29,6 +29,10 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Assert.Same(c, z[z.Count - 1]);
                 designer.Toolbar.Undo();
                 Assert.Same(c, z[0]);
+                // Front on the control already on top records no step, so the redo is kept.
+                designer.Toolbar.BringToFront();
+                designer.Toolbar.Redo();
+                Assert.Same(c, z[z.Count - 1]);
             }
         }
     }
