@@ -665,16 +665,15 @@ namespace Kingdee.BOS.FormDesigner
             overWnd.getCommandList().PrepareMultiCommand();
             foreach (WidgetItemBase item in overWnd.getSelection().getSelectList())
             {
-                // A control already on top (3u is GW_HWNDPREV) is left out, so it records no step.
-                if (Win32Api.GetWindow(item.getControl().Handle, 3u) == IntPtr.Zero)
-                {
-                    continue;
-                }
-                // Each widget gets its own command, added to the list before it runs. Within the
-                // group, one Undo reverses all of them.
+                // Each widget gets its own command; one already on top changes nothing and is not
+                // recorded, as a canceled removal is not. Within the group, one Undo reverses all
+                // of them.
                 CommandBringToTop cmd = new CommandBringToTop(item, overWnd);
-                overWnd.getCommandList().addCommand(cmd);
                 cmd.execute();
+                if (!cmd.isCanceled())
+                {
+                    overWnd.getCommandList().addCommand(cmd);
+                }
             }
             overWnd.getCommandList().EndMultiCommand();
         }

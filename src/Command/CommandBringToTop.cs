@@ -20,6 +20,14 @@ namespace Kingdee.BOS.FormDesigner.Command
 			this.overWnd = wnd;
 		}
 
+		/// <summary>
+		/// True when the last execute found the control already on top and changed nothing.
+		/// </summary>
+		public bool isCanceled()
+		{
+			return this.handleBefore == new System.IntPtr(0);
+		}
+
 		public void execute()
 		{
 			// 3u is the GW_HWNDPREV flag of the Win32 GetWindow call: the window just above this
