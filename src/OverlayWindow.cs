@@ -1246,8 +1246,9 @@ namespace Kingdee.BOS.FormDesigner
 
         /// <summary>
         /// Re-parents comp. For a table or flow parent this runs even when the parent has not
-        /// changed, so the cell or index is applied again. XtraTabControl parents are not changed
-        /// here, but the item is still re-layered and the position-changed event is always raised.
+        /// changed, so the cell or index is applied again. An XtraTabControl parent takes only its
+        /// pages, into its TabPages; the item is still re-layered and the position-changed event is
+        /// always raised.
         /// </summary>
         public void setComponentParent(Control comp, Control parent, Object para, Rectangle oldPosition)
         {
@@ -1289,6 +1290,13 @@ namespace Kingdee.BOS.FormDesigner
                     {
                         parent.Controls.Add(comp);
                     }
+                }
+                else if (comp is DevExpress.XtraTab.XtraTabPage)
+                {
+                    // A page goes back into the tab strip, at the index recorded when it was
+                    // removed, or last when none was.
+                    DevExpress.XtraTab.XtraTabPageCollection pages = ((DevExpress.XtraTab.XtraTabControl)parent).TabPages;
+                    pages.Insert(para == null ? pages.Count : Convert.ToInt32(para), (DevExpress.XtraTab.XtraTabPage)comp);
                 }
                 WidgetItemBase item = getItemFromControl(comp);
                 resetItemLayer(item);

@@ -56,6 +56,25 @@ namespace DevExpress.XtraTab
         {
             owner.TabPages.Add(page);
         }
+
+        /// <summary>
+        /// The page that was shown stays selected. Mono's TabControl keeps the selected index
+        /// instead, so a page put before it would be selected while the old one stays shown.
+        /// </summary>
+        public void Insert(int index, XtraTabPage page)
+        {
+            TabPage shown = owner.SelectedTab;
+            owner.TabPages.Insert(index, page);
+            if (shown != null)
+            {
+                owner.SelectedTab = shown;
+            }
+        }
+
+        public int IndexOf(XtraTabPage page)
+        {
+            return owner.TabPages.IndexOf(page);
+        }
     }
 
     /// <summary>
@@ -66,6 +85,12 @@ namespace DevExpress.XtraTab
         public new XtraTabPageCollection TabPages
         {
             get { return new XtraTabPageCollection(this); }
+        }
+
+        public XtraTabPage SelectedTabPage
+        {
+            get { return (XtraTabPage)SelectedTab; }
+            set { SelectedTab = value; }
         }
 
         /// <summary>The page area below the headers, in the control's client coordinates.</summary>

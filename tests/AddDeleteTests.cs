@@ -105,6 +105,40 @@ namespace Kingdee.BOS.FormDesigner.Tests
         }
 
         [Fact]
+        public void UndoOfDeletingTabsOrAPageBringsThePagesBackInTheirOrderWithTheShownPage()
+        {
+            KDTabbedPane tabs = new KDTabbedPane { Name = "tabs", Bounds = new Rectangle(10, 10, 300, 150) };
+            KDTabPage[] pages = { new KDTabPage { Name = "page1" }, new KDTabPage { Name = "page2" } };
+            tabs.TabPages.Add(pages[0]);
+            tabs.TabPages.Add(pages[1]);
+            KDLabel label = new KDLabel { Name = "lbl", Bounds = new Rectangle(5, 5, 50, 20) };
+            pages[0].Controls.Add(label);
+            using (Host host = new Host(tabs))
+            {
+                Designer designer = host.Attach();
+                foreach (Control deleted in new Control[] { tabs, pages[0] })
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        host.Select(deleted);
+                        designer.Toolbar.DeleteSelect();
+                        Assert.Null(deleted.Parent);
+                        designer.Toolbar.Undo();
+                        Assert.Same(host.Panel, tabs.Parent);
+                        Assert.Equal(pages, ((TabControl)tabs).TabPages.Cast<Control>());
+                        Assert.Same(pages[0], ((TabControl)tabs).SelectedTab);
+                        Assert.Same(pages[0], label.Parent);
+                        Assert.Equal(4, host.Overlay.getItemContainer().Count);
+                        designer.Toolbar.Redo();
+                        Assert.Null(deleted.Parent);
+                        designer.Toolbar.Undo();
+                        Assert.Equal(pages, ((TabControl)tabs).TabPages.Cast<Control>());
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void DeleteTakesChildrenAlongHonoursAVetoAndUndoRestoresCellAndIndex()
         {
             KDPanel panel = new KDPanel { Name = "p", Bounds = new Rectangle(10, 10, 150, 100) };

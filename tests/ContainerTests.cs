@@ -56,7 +56,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
         }
 
         [Fact]
-        public void ClickOnASecondTabHeaderSelectsItsPage()
+        public void ClickOnASecondTabHeaderSelectsItsPageAndKeepsTheKeysOnTheOverlay()
         {
             KDTabbedPane tabs = new KDTabbedPane { Name = "tabs", Bounds = new Rectangle(10, 10, 300, 150) };
             tabs.TabPages.Add(new KDTabPage { Name = "page1", Text = "One" });
@@ -67,6 +67,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Rectangle header = tabs.GetTabRect(1);
                 host.Click(10 + header.X + header.Width / 2, 10 + header.Y + header.Height / 2);
                 Assert.Equal(1, tabs.SelectedIndex);
+                Assert.True(host.Overlay.Focused);
             }
         }
 

@@ -21,18 +21,23 @@ namespace Kingdee.BOS.FormDesigner.Tests
         }
 
         [Fact]
-        public void EnterSetsTheCaptionOfALabelContainerALabelAndAButton()
+        public void EnterSetsTheCaptionOfALabelContainerALabelAButtonAndATextArea()
         {
             KDItemContainer item = new KDItemContainer { Name = "item", Bounds = new Rectangle(10, 10, 200, 22), LabelText = "Name", Control = new TextBox() };
             KDLabel label = new KDLabel { Name = "lbl", Bounds = new Rectangle(10, 60, 80, 20), Text = "Title" };
             SimpleButton button = new SimpleButton { Name = "btn", Bounds = new Rectangle(10, 100, 80, 25), Text = "Button" };
-            using (Host host = new Host(item, label, button))
+            TextBox area = new TextBox { Name = "area", Bounds = new Rectangle(10, 140, 120, 40), Multiline = true };
+            using (Host host = new Host(item, label, button, area))
             {
                 Designer designer = host.Attach();
                 designer.registControlType(typeof(SimpleButton), typeof(WidgetButton));
+                designer.registControlType(typeof(TextBox), typeof(WidgetTextArea));
                 designer.syncByControls();
                 Control changed = null;
                 designer.getEventsProxy().ControlTextChanged += (s, e) => changed = (Control)s;
+
+                EditAndEnter(host, 30, 150, "Notes");
+                Assert.Equal("Notes", area.Text);
 
                 EditAndEnter(host, 30, 70, "Heading");
                 Assert.Equal("Heading", label.Text);

@@ -20,6 +20,8 @@ namespace Kingdee.BOS.FormDesigner.Command
 
 		private object para;
 
+		private bool selectedPage;
+
 		public bool isCanceled()
 		{
             return canceled;
@@ -41,6 +43,14 @@ namespace Kingdee.BOS.FormDesigner.Command
 			this.canceled = this.overWnd.getEventsProxy().FireControlBeforeRemove(this.removeObject.getControl());
 			if (!this.canceled)
 			{
+				// A tab page's place in the tab strip, and whether it was the shown page, are
+				// recorded, so undo puts it back there and shows the pages as they were.
+				DevExpress.XtraTab.XtraTabControl tabs = this.parent as DevExpress.XtraTab.XtraTabControl;
+				if (tabs != null)
+				{
+					this.para = tabs.TabPages.IndexOf((DevExpress.XtraTab.XtraTabPage)this.removeObject.getControl());
+					this.selectedPage = tabs.SelectedTabPage == this.removeObject.getControl();
+				}
 				this.bindData = this.overWnd.getEventsProxy().FireCommandRemoveExecute(this.removeObject.getControl());
 				this.overWnd.removeItem(this.removeObject, this.parent);
 			}
@@ -52,6 +62,10 @@ namespace Kingdee.BOS.FormDesigner.Command
 				// The widget is added back before the handlers are told, and they receive the data
 				// returned when it was removed.
 				this.overWnd.addItem(this.removeObject, this.parent, this.para);
+				if (this.selectedPage)
+				{
+					((DevExpress.XtraTab.XtraTabControl)this.parent).SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)this.removeObject.getControl();
+				}
                 this.overWnd.getEventsProxy().FireCommandRemoveUnExecute(this.removeObject.getControl(), this.bindData);
 			}
 		}

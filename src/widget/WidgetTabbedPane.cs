@@ -12,7 +12,8 @@ namespace Kingdee.BOS.FormDesigner.widget {
         #region OverrrideMethods
         /// <summary>
         /// Clicks above the page area land on the tab headers; a WM_LBUTTONDOWN is sent to the real
-        /// tab control so it switches page, then normal selection handling runs.
+        /// tab control so it switches page, the overlay keeps the focus, then normal selection
+        /// handling runs.
         /// </summary>
         public override bool mouseDown(MouseEventArgs e) {
             // Mouse position made relative to the tab control; MakeLong packs it as low word X,
@@ -21,6 +22,9 @@ namespace Kingdee.BOS.FormDesigner.widget {
             XtraTabControl tabc =  (XtraTabControl)control;
             if (point.Y < tabc.PageClientBounds.Top) {
                 Win32Api.SendMessage(control.Handle, Win32Api.WM_LBUTTONDOWN, Win32Api.MK_LBUTTON, Win32Api.MakeLong((short)point.X, (short)point.Y));
+                // The tab control takes the focus on the press; the overlay takes it back for the
+                // designer's keys.
+                overWnd.Focus();
             }
             invalidate();
             return base.mouseDown(e);

@@ -18,8 +18,8 @@ namespace Kingdee.BOS.FormDesigner.widget {
         }
         /// <summary>
         /// Puts the shared in-place editor over the text area, moved back to parent Y (the reverse
-        /// of the overlay offset), fills it with the current text and focuses it; does nothing
-        /// while locked.
+        /// of the overlay offset), fills it with the current text, brings it above the overlay and
+        /// focuses it; does nothing while locked.
         /// </summary>
         public override void mouseDoubleClick(MouseEventArgs e) {
             if (!overWnd.Locked) {
@@ -29,6 +29,7 @@ namespace Kingdee.BOS.FormDesigner.widget {
                 inplaceEdit.Bounds = rct;
                 inplaceEdit.Text = control.Text;
                 inplaceEdit.Visible = true;
+                inplaceEdit.BringToFront();
                 inplaceEdit.Focus();
                 overWnd.EditItem = control;
             }
