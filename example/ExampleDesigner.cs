@@ -14,7 +14,7 @@ namespace Example
     /// </summary>
     public class ExampleDesigner : AbstractFormDesigner
     {
-        public static readonly string[] Kinds = { "Label", "Text field", "Button", "Panel", "Group", "Table layout", "Flow", "Split", "Tabs", "Table", "Separator", "Rectangle" };
+        public static readonly string[] Kinds = { "Label", "Text field", "Button", "Panel", "Group", "Table layout", "Flow", "Split", "Tabs", "Table", "Separator", "Rectangle", "Text area" };
 
         private static int created;
 
@@ -31,7 +31,9 @@ namespace Example
             AddDesignPanel(surface, designedForm);
             designer = (Designer)designerMap[surface];
             designer.registControlType(typeof(SimpleButton), typeof(WidgetButton));
-            // AddDesignPanel made the widgets before the button's widget type was known.
+            designer.registControlType(typeof(TextBox), typeof(WidgetTextArea));
+            // AddDesignPanel made the widgets before the button's and text area's widget types
+            // were known.
             designer.syncByControls();
             DoFormatToolItemsEnable();
             designer.Toolbar.getCommandList().initUndoRedoAction();
@@ -42,9 +44,14 @@ namespace Example
             get { return designer; }
         }
 
-        /// <summary>Runs a bar item, then brings the items' states up to date, as a lock changes them.</summary>
+        /// <summary>
+        /// Runs a bar item, then brings the items' states up to date, as a lock changes them. Mono's
+        /// tab control takes the focus when its selected page changes, as a delete, undo or redo
+        /// can make it do, so the overlay gets back the focus it had.
+        /// </summary>
         public void BarItemClick(string name)
         {
+            bool focused = designer.overWnd.Focused;
             if (name == "mnuEditDel")
             {
                 designer.Toolbar.DeleteSelect();
@@ -54,6 +61,10 @@ namespace Example
                 OnBarItemClick(this, new BarItemClickEventArgs(name));
             }
             DoFormatToolItemsEnable();
+            if (focused)
+            {
+                designer.overWnd.Focus();
+            }
         }
 
         /// <summary>The Delete key and Ctrl+X delete only while the bar's Delete is enabled.</summary>
@@ -157,6 +168,8 @@ namespace Example
                     return new KDSeparator { Name = name, Size = new Size(150, 6) };
                 case "Rectangle":
                     return new KDRect { Name = name, Size = new Size(100, 60) };
+                case "Text area":
+                    return new TextBox { Name = name, Size = new Size(150, 40), Multiline = true, Text = "Text" };
                 default:
                     return new KDLabel { Name = name, Size = new Size(80, 20), Text = "Label" };
             }

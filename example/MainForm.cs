@@ -31,9 +31,9 @@ namespace Example
         public MainForm()
         {
             Text = "Form designer example";
-            Size = new Size(900, 640);
+            Size = new Size(900, 750);
 
-            FormContainer designed = new FormContainer { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Bounds = new Rectangle(0, 10, 620, 460), BackColor = SystemColors.Control };
+            FormContainer designed = new FormContainer { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Bounds = new Rectangle(0, 10, 620, 520), BackColor = SystemColors.Control };
             FillDesignedForm(designed);
             FormDesignerPanel surface = new FormDesignerPanel { Dock = DockStyle.Fill };
             surface.Add(designed);
@@ -131,10 +131,10 @@ namespace Example
                     }
                     return true;
                 case Keys.Control | Keys.Z:
-                    designer.Designer.Toolbar.Undo();
+                    designer.BarItemClick("mnuUndo");
                     return true;
                 case Keys.Control | Keys.Y:
-                    designer.Designer.Toolbar.Redo();
+                    designer.BarItemClick("mnuRedo");
                     return true;
             }
             return false;
