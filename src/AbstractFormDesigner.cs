@@ -113,6 +113,7 @@ namespace Kingdee.BOS.FormDesigner
 			}
 			this.popupMenu = new DevExpress.XtraBars.PopupMenu();
 			this.popupMenu.ClearLinks();
+			this.popupMenu.Dispose();
 			// Only this popup, bound to barManager1, is kept and shown; its items raise
 			// barManager1.ItemClick.
 			this.popupMenu = new DevExpress.XtraBars.PopupMenu(this.barManager1);

@@ -931,6 +931,11 @@ namespace Kingdee.BOS.FormDesigner
                     }
                     this.Cursor = Cursors.Default;
                     break;
+                case MouseState.DragWholeItem:
+                    // A body drag of a container moves nothing; the frame its first move drew is
+                    // drawn once more to erase it.
+                    this.drawDragRect(this.hitResult, Point.Empty);
+                    break;
             }
         }
 
@@ -944,9 +949,14 @@ namespace Kingdee.BOS.FormDesigner
             return designForm;
         }
 
+        private Cursor dragCopyCursor;
+
+        /// <summary>
+        /// Made once and kept, since it is asked for on every move of a Ctrl drag.
+        /// </summary>
         private Cursor getDragCopyCursor()
         {
-            return new Cursor(Kingdee.BOS.FormDesigner.Properties.Resources.DragCopy.GetHicon());
+            return dragCopyCursor ?? (dragCopyCursor = new Cursor(Kingdee.BOS.FormDesigner.Properties.Resources.DragCopy.GetHicon()));
         }
 
         /// <summary>

@@ -34,12 +34,13 @@ namespace Kingdee.BOS.FormDesigner
 
         /// <summary>
         /// Recurses into children before numbering siblings. Siblings get 0, 1, 2 and so on in
-        /// XYCompare order. A widget that compares equal to one already added is rejected by Add
-        /// and gets no index.
+        /// XYCompare order. Widgets at the same place, such as the pages of a tab control, are all
+        /// kept and numbered.
         /// </summary>
         public void autoIndex(Control container)
         {
             SortedArray<WidgetItemBase> sortList = new SortedArray<WidgetItemBase>();
+            sortList.AllowMulti = true;
             sortList.Comparer = new XYCompare();
             Control.ControlCollection ctrls = container.Controls;
             for (int i = 0; i < ctrls.Count; i++)

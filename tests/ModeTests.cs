@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Kingdee.BOS.WinForm.Ctrl;
@@ -73,6 +74,13 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 Assert.Equal(new[] { 0, 1, 2 }, new[] { a.TabIndex, b.TabIndex, panel.TabIndex });
                 Assert.Equal(new[] { 0, 1 }, new[] { inner.TabIndex, inner2.TabIndex });
                 Assert.Equal(3, changes);
+
+                // Controls at the same place are all numbered.
+                inner2.Location = inner.Location;
+                inner2.TabIndex = 0;
+                designer.Toolbar.AutoIndex();
+                Assert.Equal(1, Math.Max(inner.TabIndex, inner2.TabIndex));
+                Assert.Equal(0, Math.Min(inner.TabIndex, inner2.TabIndex));
             }
         }
     }

@@ -7,6 +7,27 @@ namespace Kingdee.BOS.FormDesigner.Tests
 {
     public class MoveTests
     {
+        /// <summary>The screen's pixels in the rectangle, as text.</summary>
+        private static string Screen(Rectangle rect)
+        {
+            using (Bitmap shot = new Bitmap(rect.Width, rect.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                {
+                    g.CopyFromScreen(rect.Location, Point.Empty, rect.Size);
+                }
+                System.Text.StringBuilder pixels = new System.Text.StringBuilder();
+                for (int x = 0; x < rect.Width; x++)
+                {
+                    for (int y = 0; y < rect.Height; y++)
+                    {
+                        pixels.Append(shot.GetPixel(x, y).ToArgb()).Append(',');
+                    }
+                }
+                return pixels.ToString();
+            }
+        }
+
         [Fact]
         public void DragMovesIntoAContainerAndResizesAndUndoRestores()
         {
@@ -33,6 +54,13 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 designer.Toolbar.Undo();
                 Assert.Same(host.Panel, a.Parent);
                 Assert.Equal(new Rectangle(10, 10, 60, 20), a.Bounds);
+
+                // A drag on the panel's body moves nothing, and the frame it draws is erased again.
+                Rectangle around = host.Overlay.RectangleToScreen(new Rectangle(190, 90, 170, 170));
+                string before = Screen(around);
+                host.Drag(300, 200, 30, 20);
+                Assert.Equal(new Point(200, 100), panel.Location);
+                Assert.Equal(before, Screen(around));
             }
         }
 

@@ -8,7 +8,7 @@ namespace Kingdee.BOS.FormDesigner.Component
 {
     /// <summary>
     /// Form shown on the design surface. Hit-test messages only reach the base form when the point
-    /// lies right of and below its own bounds origin, otherwise the message is swallowed.
+    /// lies right of and below its client origin, otherwise the message is swallowed.
     /// </summary>
     public class FormContainer : XtraForm
     {
@@ -21,9 +21,9 @@ namespace Kingdee.BOS.FormDesigner.Component
             {
                 case WM_NCHITTEST:
                     // The low word of LParam is X and the high word is Y in screen coordinates, so
-                    // the point is converted to client space first.
+                    // the point is converted to client space first and compared there.
                     Point pt = this.PointToClient(new Point((int)m.LParam));
-                    Rectangle rect = this.Bounds;
+                    Rectangle rect = this.ClientRectangle;
                     if (pt.X > rect.Left && pt.Y > rect.Top)
                     {
                         base.WndProc(ref m);

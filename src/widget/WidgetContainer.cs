@@ -186,7 +186,7 @@ namespace Kingdee.BOS.FormDesigner.widget
             foreach (Control containercontrol in getContainerControl().Controls)
             {
                 // Only named children count as designer items.
-                if (containercontrol.Name != null)
+                if (!string.IsNullOrWhiteSpace(containercontrol.Name))
                 {
                     children.Add(containercontrol);
                 }

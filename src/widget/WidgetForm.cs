@@ -64,8 +64,8 @@ namespace Kingdee.BOS.FormDesigner.widget
             if (hr == HitResult.InDragMoveHandle_Value)
             {
                 rect = rectClient;
-                // A move drag returns the client rect inflated by the offset, not translated.
-                rect.Inflate(offset.X, offset.Y);
+                // A move drag returns the client rect translated by the offset.
+                rect.Offset(offset.X, offset.Y);
                 return rect;
             }
 

@@ -39,9 +39,8 @@ namespace Kingdee.BOS.FormDesigner.widget {
             HitResult hr = HitResult.None_Value;
             if (overWnd.getSelection().isItemSelected(this)) {
                 Rectangle rectBound = getClientRect();
-                // The hit box is 3 pixels lower than the drawn handle (Height/2 - 2 here vs
-                // Height/2 - 5 in drawHandles), so the two don't line up exactly.
-                Rectangle rectLeft = new Rectangle(rectBound.X - 5 - 1, rectBound.Y + rectBound.Height / 2 - 2, 5, 5);
+                // The hit box lies where drawHandles draws the handle (Height/2 - 5).
+                Rectangle rectLeft = new Rectangle(rectBound.X - 5 - 1, rectBound.Y + rectBound.Height / 2 - 5, 5, 5);
                 if (rectLeft.Contains(pt)) {
                     hr = HitResult.LeftHandle_Value;
                 } else {

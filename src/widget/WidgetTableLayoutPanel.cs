@@ -94,6 +94,7 @@ namespace Kingdee.BOS.FormDesigner.widget {
             int[] widths = panel.GetColumnWidths();
             int[] heights = panel.GetRowHeights();
 
+            using (g)
             using (p) {
                 if (widths.Length > 1) {
                     // In right-to-left layout, column 0 is on the right, so x walks leftward from
