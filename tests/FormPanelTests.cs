@@ -1,6 +1,4 @@
-using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Kingdee.BOS.FormDesigner.Component;
 using Xunit;
@@ -32,8 +30,7 @@ namespace Kingdee.BOS.FormDesigner.Tests
                 designed.Show();
                 // A hit test near the form's top left, inside its client area, reaches the form.
                 Point screen = designed.PointToScreen(new Point(5, 5));
-                object[] hit = { Message.Create(designed.Handle, 0x84, IntPtr.Zero, new IntPtr(screen.Y << 16 | screen.X)) };
-                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(designed, hit);
+                Stubs.User32.User32Stub.SendMessage(designed.Handle, 0x84, 0, screen.Y << 16 | screen.X);
                 Assert.True(designed.HitTested);
                 Designer designer = new Designer(panel, designed);
                 panel.SetSelected(true);
