@@ -283,10 +283,9 @@ namespace Kingdee.BOS.FormDesigner
 					case 11:
                         this.Designer.Toolbar.IncreaseVerticalSpacing();
 						break;
-					// MNUFORMATY sets vertical spacing to a fixed 4; this literal has the same
-					// value as VerticalSpacing.
+					// MNUFORMATY sets vertical spacing to a fixed VerticalSpacing.
 					case 12:
-                        this.Designer.Toolbar.SetVerticalSpacing(4);
+                        this.Designer.Toolbar.SetVerticalSpacing(VerticalSpacing);
 						break;
 					case 13:
                         this.Designer.Toolbar.DecreaseVerticalSpacing();

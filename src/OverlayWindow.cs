@@ -87,7 +87,7 @@ namespace Kingdee.BOS.FormDesigner
                 // Adds the transparent extended style so the controls of the design form beneath
                 // stay visible through this overlay, and only the handles and frames drawn in
                 // OnPaint appear on top.
-                cp.ExStyle |= 0x20; //WS_EX_TRANSPARENT
+                cp.ExStyle |= Win32Api.WS_EX_TRANSPARENT;
 
                 return cp;
             }
@@ -626,9 +626,9 @@ namespace Kingdee.BOS.FormDesigner
                 {
                     HitResult ht = this.HitTest(e.Location);
                     WidgetItemBase optItem = this.optObject;
-                    // A nonzero hit result here means HitTest has set optObject to the item that
-                    // was hit, so getCursor can be called on it.
-                    if ((ht != 0) && !this.Locked)
+                    // A hit here means HitTest has set optObject to the item that was hit, so
+                    // getCursor can be called on it.
+                    if ((ht != HitResult.None_Value) && !this.Locked)
                     {
                         this.Cursor = optItem.getCursor(ht);
                     }

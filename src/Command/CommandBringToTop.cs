@@ -25,15 +25,15 @@ namespace Kingdee.BOS.FormDesigner.Command
 		/// </summary>
 		public bool isCanceled()
 		{
-			return this.handleBefore == new System.IntPtr(0);
+			return this.handleBefore == IntPtr.Zero;
 		}
 
 		public void execute()
 		{
-			// 3u is the GW_HWNDPREV flag of the Win32 GetWindow call: the window just above this
-			// one. Zero means it is already on top, so nothing changes and undo also does nothing.
-			this.handleBefore = Win32Api.GetWindow(this.optItem.getControl().Handle, 3u);
-			if (this.handleBefore == new System.IntPtr(0))
+			// GW_HWNDPREV asks for the window just above this one. Zero means it is already on
+			// top, so nothing changes and undo also does nothing.
+			this.handleBefore = Win32Api.GetWindow(this.optItem.getControl().Handle, Win32Api.GW_HWNDPREV);
+			if (this.handleBefore == IntPtr.Zero)
 			{
 				return;
 			}
@@ -43,13 +43,13 @@ namespace Kingdee.BOS.FormDesigner.Command
 
 		public void unExecute()
 		{
-			if (this.handleBefore == new System.IntPtr(0))
+			if (this.handleBefore == IntPtr.Zero)
 			{
 				return;
 			}
-			// Puts the control back below its former upper neighbour. Flags 3u (SWP_NOSIZE |
-			// SWP_NOMOVE) keep its size and position.
-			Win32Api.SetWindowPos(this.optItem.getControl().Handle, this.handleBefore, 0, 0, 0, 0, 3u);
+			// Puts the control back below its former upper neighbour, keeping its size and
+			// position.
+			Win32Api.SetWindowPos(this.optItem.getControl().Handle, this.handleBefore, 0, 0, 0, 0, Win32Api.SWP_NOSIZE | Win32Api.SWP_NOMOVE);
 			this.overWnd.resetItemLayer(this.optItem);
 		}
 

@@ -28,7 +28,7 @@ namespace Kingdee.BOS.FormDesigner.Command
 			overWnd = wnd;
             commands = new List<ICommand>();
             preparedMultiCmd = new List<MultiCommand>();
-            maxLength = 16;
+            maxLength = MaxCommandListLength;
 		}
 
 		public void initToolbarAction()

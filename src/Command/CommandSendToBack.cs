@@ -24,16 +24,15 @@ namespace Kingdee.BOS.FormDesigner.Command
 		{
 			// Records the window just above (GW_HWNDPREV) before moving, so undo can restore the
 			// position. There is no check for zero here, unlike CommandBringToTop.
-			this.handleBefore = Win32Api.GetWindow(this.optItem.getControl().Handle, 3u);
+			this.handleBefore = Win32Api.GetWindow(this.optItem.getControl().Handle, Win32Api.GW_HWNDPREV);
 			this.optItem.getControl().SendToBack();
 			this.overWnd.resetItemLayer(this.optItem);
 		}
 
 		public void unExecute()
 		{
-			// Puts the control back below its recorded neighbour without moving or resizing it
-			// (flags 3u).
-			Win32Api.SetWindowPos(this.optItem.getControl().Handle, this.handleBefore, 0, 0, 0, 0, 3u);
+			// Puts the control back below its recorded neighbour without moving or resizing it.
+			Win32Api.SetWindowPos(this.optItem.getControl().Handle, this.handleBefore, 0, 0, 0, 0, Win32Api.SWP_NOSIZE | Win32Api.SWP_NOMOVE);
 			this.overWnd.resetItemLayer(this.optItem);
 		}
 

@@ -202,8 +202,7 @@ namespace Kingdee.BOS.FormDesigner.Component
             if (item.isVisible())
             {
                 hr = item.HitTest(pt);
-                // Zero is treated as no hit.
-                if ((int)hr != 0)
+                if (hr != HitResult.None_Value)
                 {
                     return hr;
                 }

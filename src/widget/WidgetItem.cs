@@ -23,7 +23,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 				return;
 			}
 			Rectangle clientRect = this.getClientRect();
-			Rectangle handle = new Rectangle(clientRect.X - 5 - 1, clientRect.Y + clientRect.Height / 2 - 2, 5, 5);
+			Rectangle handle = new Rectangle(clientRect.X - SelectFocusWidth - 1, clientRect.Y + clientRect.Height / 2 - 2, SelectFocusWidth, SelectFocusWidth);
 			this.drawHandle(gis, brushColor, penColor, handle);
 			handle.X = clientRect.X + clientRect.Width + 1;
 			this.drawHandle(gis, brushColor, penColor, handle);

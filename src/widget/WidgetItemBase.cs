@@ -53,7 +53,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 		}
 
 		/// <summary>
-		/// Size in pixels of a selection handle square; the resize math also uses 5 as the minimum
+		/// Size in pixels of a selection handle square; the resize math also uses it as the minimum
 		/// width and height.
 		/// </summary>
 		public const int SelectFocusWidth = 5;
@@ -429,8 +429,8 @@ namespace Kingdee.BOS.FormDesigner.widget
 
 		/// <summary>
 		/// Returns the rectangle the item would have after dragging handle hr by offset. Edges are
-		/// clamped so width and height never drop below 5; e.g. left 100, right 120 and an X offset
-		/// of +30 on the left handle gives left 115.
+		/// clamped so width and height never drop below SelectFocusWidth; e.g. left 100, right 120
+		/// and an X offset of +30 on the left handle gives left 115.
 		/// </summary>
 		public virtual Rectangle getDragHandleRect(HitResult hr, Point offset)
 		{
@@ -449,32 +449,32 @@ namespace Kingdee.BOS.FormDesigner.widget
 			switch (hr)
 			{
 			case HitResult.TopLeftHandle_Value:
-				num = Math.Min(num + offset.X, num3 - 5);
-				num2 = Math.Min(num2 + offset.Y, num4 - 5);
+				num = Math.Min(num + offset.X, num3 - SelectFocusWidth);
+				num2 = Math.Min(num2 + offset.Y, num4 - SelectFocusWidth);
 				break;
 			case HitResult.TopHandle_Value:
-				num2 = Math.Min(num2 + offset.Y, num4 - 5);
+				num2 = Math.Min(num2 + offset.Y, num4 - SelectFocusWidth);
 				break;
 			case HitResult.TopRightHandle_Value:
-				num3 = Math.Max(num + 5, num3 + offset.X);
-				num2 = Math.Min(num2 + offset.Y, num4 - 5);
+				num3 = Math.Max(num + SelectFocusWidth, num3 + offset.X);
+				num2 = Math.Min(num2 + offset.Y, num4 - SelectFocusWidth);
 				break;
 			case HitResult.RightHandle_Value:
-				num3 = Math.Max(num + 5, num3 + offset.X);
+				num3 = Math.Max(num + SelectFocusWidth, num3 + offset.X);
 				break;
 			case HitResult.BottomRightHandle_Value:
-				num3 = Math.Max(num + 5, num3 + offset.X);
-				num4 = Math.Max(num2 + 5, num4 + offset.Y);
+				num3 = Math.Max(num + SelectFocusWidth, num3 + offset.X);
+				num4 = Math.Max(num2 + SelectFocusWidth, num4 + offset.Y);
 				break;
 			case HitResult.BottomHandle_Value:
-				num4 = Math.Max(num2 + 5, num4 + offset.Y);
+				num4 = Math.Max(num2 + SelectFocusWidth, num4 + offset.Y);
 				break;
 			case HitResult.BottomLeftHandle_Value:
-				num = Math.Min(num + offset.X, num3 - 5);
-				num4 = Math.Max(num2 + 5, num4 + offset.Y);
+				num = Math.Min(num + offset.X, num3 - SelectFocusWidth);
+				num4 = Math.Max(num2 + SelectFocusWidth, num4 + offset.Y);
 				break;
 			case HitResult.LeftHandle_Value:
-				num = Math.Min(num + offset.X, num3 - 5);
+				num = Math.Min(num + offset.X, num3 - SelectFocusWidth);
 				break;
 			}
 			result.X = num;
@@ -572,7 +572,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 				Rectangle clientRect4 = this.getClientRect();
 				// Handles are tested clockwise from the top-left by moving one 5x5 rectangle, in
 				// the same order they are drawn; the first match wins.
-				Rectangle r = new Rectangle(clientRect4.X - 5, this.getClientRect().Y - 5, 5, 5);
+				Rectangle r = new Rectangle(clientRect4.X - SelectFocusWidth, this.getClientRect().Y - SelectFocusWidth, SelectFocusWidth, SelectFocusWidth);
 				if (this.hasDragHandle())
 				{
 					if (r.Contains(pt))
@@ -604,7 +604,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 					{
 						return HitResult.BottomHandle_Value;
 					}
-					r.X = clientRect3.X - 5;
+					r.X = clientRect3.X - SelectFocusWidth;
 					if (r.Contains(pt))
 					{
 						return HitResult.BottomLeftHandle_Value;
@@ -645,7 +645,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 			}
 			else
 			{
-				Rectangle handle = new Rectangle(clientRect.X - 5 - 1, clientRect.Y - 5 - 1, 5, 5);
+				Rectangle handle = new Rectangle(clientRect.X - SelectFocusWidth - 1, clientRect.Y - SelectFocusWidth - 1, SelectFocusWidth, SelectFocusWidth);
 				this.drawHandle(gis, brushColor, penColor, handle);
 				handle.X = clientRect.X + clientRect.Width / 2 - 2;
 				this.drawHandle(gis, brushColor, penColor, handle);
@@ -657,7 +657,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 				this.drawHandle(gis, brushColor, penColor, handle);
 				handle.X = clientRect.X + clientRect.Width / 2 - 2;
 				this.drawHandle(gis, brushColor, penColor, handle);
-				handle.X = clientRect.X - 5 - 1;
+				handle.X = clientRect.X - SelectFocusWidth - 1;
 				this.drawHandle(gis, brushColor, penColor, handle);
 				handle.Y = clientRect.Y + clientRect.Height / 2 - 2;
 				this.drawHandle(gis, brushColor, penColor, handle);

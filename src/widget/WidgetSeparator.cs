@@ -27,7 +27,7 @@ namespace Kingdee.BOS.FormDesigner.widget {
             if (!overWnd.Locked) {
                 Rectangle rectBound = getClientRect();
 
-                Rectangle rectLeft = new Rectangle(rectBound.X - 5 - 1, rectBound.Y + rectBound.Height / 2 - 5, 5, 5);
+                Rectangle rectLeft = new Rectangle(rectBound.X - SelectFocusWidth - 1, rectBound.Y + rectBound.Height / 2 - 5, SelectFocusWidth, SelectFocusWidth);
                 drawHandle(gis, brushColor, penColor, rectLeft);
                 rectLeft.X = rectBound.X + rectBound.Width + 1;
                 drawHandle(gis, brushColor, penColor, rectLeft);
@@ -40,7 +40,7 @@ namespace Kingdee.BOS.FormDesigner.widget {
             if (overWnd.getSelection().isItemSelected(this)) {
                 Rectangle rectBound = getClientRect();
                 // The hit box lies where drawHandles draws the handle (Height/2 - 5).
-                Rectangle rectLeft = new Rectangle(rectBound.X - 5 - 1, rectBound.Y + rectBound.Height / 2 - 5, 5, 5);
+                Rectangle rectLeft = new Rectangle(rectBound.X - SelectFocusWidth - 1, rectBound.Y + rectBound.Height / 2 - 5, SelectFocusWidth, SelectFocusWidth);
                 if (rectLeft.Contains(pt)) {
                     hr = HitResult.LeftHandle_Value;
                 } else {
