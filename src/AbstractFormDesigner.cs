@@ -151,20 +151,20 @@ namespace Kingdee.BOS.FormDesigner
 		/// </summary>
 		protected virtual string GetContainerKey(System.Windows.Forms.Control ctlParent, object para)
 		{
-			string text = ctlParent.Name;
+			string key = ctlParent.Name;
 			if (para is System.Windows.Forms.TableLayoutPanelCellPosition)
 			{
-				System.Windows.Forms.TableLayoutPanelCellPosition tableLayoutPanelCellPosition = (System.Windows.Forms.TableLayoutPanelCellPosition)para;
-				text = string.Concat(new object[]
+				System.Windows.Forms.TableLayoutPanelCellPosition cell = (System.Windows.Forms.TableLayoutPanelCellPosition)para;
+				key = string.Concat(new object[]
 				{
-					text,
+					key,
 					",",
-					tableLayoutPanelCellPosition.Column,
+					cell.Column,
 					",",
-					tableLayoutPanelCellPosition.Row
+					cell.Row
 				});
 			}
-			return text;
+			return key;
 		}
 
         protected System.Collections.Generic.Dictionary<object, object> designerMap; 
@@ -199,8 +199,8 @@ namespace Kingdee.BOS.FormDesigner
 		/// </summary>
 		protected virtual void OnBarItemClick(object sender, Kingdee.BOS.WinForm.Ctrl.BarItemClickEventArgs e)
 		{
-			string text = e.BarItemName.ToUpper();
-			if (text != null)
+			string name = e.BarItemName.ToUpper();
+			if (name != null)
 			{
 				// Name-to-case table. MNUFILEOUTSQL maps to 29, which the switch has no case for,
 				// so that item does nothing here.
@@ -242,10 +242,10 @@ namespace Kingdee.BOS.FormDesigner
 				dictionary.Add("MNUMAKEPACK", 34);
 				dictionary.Add("MNUFMTALIGCENTERV", 35);
 				// The switch runs only for a name found in the table.
-				int num;
-				if (dictionary.TryGetValue(text, out num))
+				int action;
+				if (dictionary.TryGetValue(name, out action))
 				{
-					switch (num)
+					switch (action)
 					{
 					case 0:
                         this.Designer.Toolbar.BringToFront();
@@ -383,10 +383,10 @@ namespace Kingdee.BOS.FormDesigner
 		{
 			bool locked = this.Designer.Locked;
 			int count = this.Designer.getSelection().getCount();
-			bool flag = count >= 2;
-			bool flag2 = count >= 1;
-			Kingdee.BOS.WinForm.Ctrl.BOSBarManagerData bOSBarManagerData = this.GetBOSBarManagerData();
-			string[] array = new string[]
+			bool severalSelected = count >= 2;
+			bool anySelected = count >= 1;
+			Kingdee.BOS.WinForm.Ctrl.BOSBarManagerData barData = this.GetBOSBarManagerData();
+			string[] formatItemNames = new string[]
 			{
 				"mnuFmtAligLeft",
 				"mnuFmtAligRight",
@@ -406,19 +406,17 @@ namespace Kingdee.BOS.FormDesigner
 				"mnuFmtEquLabelWidth",
 				"mnuFormatY"
 			};
-			bool editValue = flag && !locked;
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			bool editValue = severalSelected && !locked;
+			foreach (string barItemName in formatItemNames)
 			{
-				string barItemName = array2[i];
-				bOSBarManagerData.SetBarItemProperty(barItemName, Enu_BarItemProperty.IsEnable, editValue);
+				barData.SetBarItemProperty(barItemName, Enu_BarItemProperty.IsEnable, editValue);
 			}
             // Equal label width is enabled only when the primary selected control is a
             // KDItemContainer; this overrides the value the loop set.
-            bOSBarManagerData.SetBarItemProperty("mnuFmtEquLabelWidth", Enu_BarItemProperty.IsEnable, editValue && this.Designer.getSelection().getPrimaryControl() is KDItemContainer);
-            bOSBarManagerData.SetBarItemProperty("mnuFmtBringToFront", Enu_BarItemProperty.IsEnable, flag2 && !locked);
-            bOSBarManagerData.SetBarItemProperty("mnuFmtSendToBack", Enu_BarItemProperty.IsEnable, flag2 && !locked);
-            bOSBarManagerData.SetBarItemProperty("mnuEditDel", Enu_BarItemProperty.IsEnable, flag2 && !locked);
+            barData.SetBarItemProperty("mnuFmtEquLabelWidth", Enu_BarItemProperty.IsEnable, editValue && this.Designer.getSelection().getPrimaryControl() is KDItemContainer);
+            barData.SetBarItemProperty("mnuFmtBringToFront", Enu_BarItemProperty.IsEnable, anySelected && !locked);
+            barData.SetBarItemProperty("mnuFmtSendToBack", Enu_BarItemProperty.IsEnable, anySelected && !locked);
+            barData.SetBarItemProperty("mnuEditDel", Enu_BarItemProperty.IsEnable, anySelected && !locked);
 		}
 
 		/// <summary>
@@ -427,11 +425,11 @@ namespace Kingdee.BOS.FormDesigner
 		/// </summary>
 		protected virtual void ResetRedoUndoState(bool canUndo, bool canRedo)
 		{
-			Kingdee.BOS.WinForm.Ctrl.BOSBarManagerData bOSBarManagerData = this.GetBOSBarManagerData();
-			if (bOSBarManagerData != null)
+			Kingdee.BOS.WinForm.Ctrl.BOSBarManagerData barData = this.GetBOSBarManagerData();
+			if (barData != null)
 			{
-				bOSBarManagerData.SetBarItemProperty("mnuUndo", Enu_BarItemProperty.IsEnable, canUndo);
-				bOSBarManagerData.SetBarItemProperty("mnuRedo", Enu_BarItemProperty.IsEnable, canRedo);
+				barData.SetBarItemProperty("mnuUndo", Enu_BarItemProperty.IsEnable, canUndo);
+				barData.SetBarItemProperty("mnuRedo", Enu_BarItemProperty.IsEnable, canRedo);
 			}
 		}
 

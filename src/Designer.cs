@@ -48,7 +48,7 @@ namespace Kingdee.BOS.FormDesigner
             }
             else
             {
-                scroll.SizeChanged += new EventHandler(designform_SizeChanged2);
+                scroll.SizeChanged += new EventHandler(designPanel_SizeChanged);
             }
             // Largest tab index keeps the overlay last in tab order.
             overWnd.TabIndex = int.MaxValue;
@@ -57,7 +57,7 @@ namespace Kingdee.BOS.FormDesigner
             overWnd.Show();
         }
 
-        void designform_SizeChanged2(object sender, EventArgs e)
+        void designPanel_SizeChanged(object sender, EventArgs e)
         {
             overWnd.Bounds = ((Control)sender).ClientRectangle;
         }

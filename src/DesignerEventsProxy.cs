@@ -390,14 +390,14 @@ namespace Kingdee.BOS.FormDesigner
         {
             // Adding is allowed by default; only a subscriber that clears AllowAdded can refuse
             // it.
-            bool flag = true;
+            bool allowed = true;
             if (QueryCanAdded != null && !lockEvent)
             {
                 QueryAddedArgs de = new QueryAddedArgs(rect, createData, creatType, parent);
                 QueryCanAdded(designer, de);
-                flag = de.AllowAdded;
+                allowed = de.AllowAdded;
             }
-            return flag;
+            return allowed;
         }
 
         /// <summary>

@@ -1124,9 +1124,9 @@ namespace Kingdee.BOS.FormDesigner
         /// </summary>
         protected bool isChild(Control parent, Control child)
         {
-            for (Control control2 = child; ((control2.Parent != designForm) && (control2.Parent != null)); control2 = control2.Parent)
+            for (Control ancestor = child; ((ancestor.Parent != designForm) && (ancestor.Parent != null)); ancestor = ancestor.Parent)
             {
-                if (parent == control2.Parent)
+                if (parent == ancestor.Parent)
                 {
                     return true;
                 }

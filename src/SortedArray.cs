@@ -127,20 +127,20 @@ namespace Kingdee.BOS.FormDesigner
 
         public int Find(T item)
         {
-            int num = 0;
+            int index = 0;
             if (this.comparer == null)
             {
                 // Without a comparer, the default ordering is used, which needs T to be
                 // comparable.
-                num = this.list.BinarySearch(item);
+                index = this.list.BinarySearch(item);
             }
             else
             {
                 // A miss returns the bitwise complement of the insertion point, which is always
                 // negative.
-                num = this.list.BinarySearch(item, this.comparer);
+                index = this.list.BinarySearch(item, this.comparer);
             }
-            return num;
+            return index;
         }
 
         public bool Contains(T item)
@@ -150,32 +150,32 @@ namespace Kingdee.BOS.FormDesigner
 
         public bool Add(T item)
         {
-            int num = this.Find(item);
-            if (!this.allowMultiObj && num >= 0)
+            int index = this.Find(item);
+            if (!this.allowMultiObj && index >= 0)
             {
                 return false;
             }
-            if (num >= 0)
+            if (index >= 0)
             {
                 // With AllowMulti on, a duplicate goes at the found position, next to its equal.
-                this.list.Insert(num, item);
+                this.list.Insert(index, item);
             }
             else
             {
-                // -num-1 equals ~num. For example, -3 gives index 2.
-                this.list.Insert(-num - 1, item);
+                // -index-1 equals ~index. For example, -3 gives index 2.
+                this.list.Insert(-index - 1, item);
             }
             return true;
         }
 
         public bool Remove(T item)
         {
-            int num = this.Find(item);
-            if (num < 0)
+            int index = this.Find(item);
+            if (index < 0)
             {
                 return false;
             }
-            this.list.RemoveAt(num);
+            this.list.RemoveAt(index);
             return true;
         }
 
@@ -189,37 +189,37 @@ namespace Kingdee.BOS.FormDesigner
             {
                 return;
             }
-            List<T> list = null;
-            bool flag = false;
+            List<T> trimmed = null;
+            bool same = false;
             for (int i = 1; i < this.list.Count; i++)
             {
                 if (this.comparer != null)
                 {
-                    flag = this.comparer.Compare(this.list[i], this.list[i - 1]) == 0;
+                    same = this.comparer.Compare(this.list[i], this.list[i - 1]) == 0;
                 }
                 else
                 {
-                    flag = this.list[i].Equals(this.list[i - 1]);
+                    same = this.list[i].Equals(this.list[i - 1]);
                 }
-                if (flag)
+                if (same)
                 {
-                    if (list == null)
+                    if (trimmed == null)
                     {
-                        list = new List<T>(this.list.Count - 1);
+                        trimmed = new List<T>(this.list.Count - 1);
                         for (int j = 0; j < i; j++)
                         {
-                            list.Add(this.list[j]);
+                            trimmed.Add(this.list[j]);
                         }
                     }
                 }
-                else if (list != null)
+                else if (trimmed != null)
                 {
-                    list.Add(this.list[i]);
+                    trimmed.Add(this.list[i]);
                 }
             }
-            if (list != null)
+            if (trimmed != null)
             {
-                this.list = list;
+                this.list = trimmed;
             }
         }
 

@@ -158,22 +158,23 @@ namespace Kingdee.BOS.FormDesigner.widget
 
 		/// <summary>
 		/// Builds a dotted path of tab indexes from the outermost parent below the design form down
-		/// to this control, e.g. "2.0.3". The control is always added first, so list[0] exists.
+		/// to this control, e.g. "2.0.3". The control is always added first, so tabIndexes[0]
+		/// exists.
 		/// </summary>
 		public virtual string getTabPath()
 		{
-			List<int> list = new List<int>();
+			List<int> tabIndexes = new List<int>();
 			for (Control control = this.control; control != this.overWnd.getDesignForm() && control != null; control = control.Parent)
 			{
-				list.Add(control.TabIndex);
+				tabIndexes.Add(control.TabIndex);
 			}
 			StringBuilder stringBuilder = new StringBuilder();
-			for (int i = list.Count - 1; i > 0; i--)
+			for (int i = tabIndexes.Count - 1; i > 0; i--)
 			{
-				stringBuilder.Append(list[i]);
+				stringBuilder.Append(tabIndexes[i]);
 				stringBuilder.Append('.');
 			}
-			stringBuilder.Append(list[0]);
+			stringBuilder.Append(tabIndexes[0]);
 			return stringBuilder.ToString();
 		}
 
@@ -442,45 +443,45 @@ namespace Kingdee.BOS.FormDesigner.widget
 				result.Offset(offset);
 				return result;
 			}
-			int num = rectangle.Left;
-			int num2 = rectangle.Top;
-			int num3 = rectangle.Right;
-			int num4 = rectangle.Bottom;
+			int left = rectangle.Left;
+			int top = rectangle.Top;
+			int right = rectangle.Right;
+			int bottom = rectangle.Bottom;
 			switch (hr)
 			{
 			case HitResult.TopLeftHandle_Value:
-				num = Math.Min(num + offset.X, num3 - SelectFocusWidth);
-				num2 = Math.Min(num2 + offset.Y, num4 - SelectFocusWidth);
+				left = Math.Min(left + offset.X, right - SelectFocusWidth);
+				top = Math.Min(top + offset.Y, bottom - SelectFocusWidth);
 				break;
 			case HitResult.TopHandle_Value:
-				num2 = Math.Min(num2 + offset.Y, num4 - SelectFocusWidth);
+				top = Math.Min(top + offset.Y, bottom - SelectFocusWidth);
 				break;
 			case HitResult.TopRightHandle_Value:
-				num3 = Math.Max(num + SelectFocusWidth, num3 + offset.X);
-				num2 = Math.Min(num2 + offset.Y, num4 - SelectFocusWidth);
+				right = Math.Max(left + SelectFocusWidth, right + offset.X);
+				top = Math.Min(top + offset.Y, bottom - SelectFocusWidth);
 				break;
 			case HitResult.RightHandle_Value:
-				num3 = Math.Max(num + SelectFocusWidth, num3 + offset.X);
+				right = Math.Max(left + SelectFocusWidth, right + offset.X);
 				break;
 			case HitResult.BottomRightHandle_Value:
-				num3 = Math.Max(num + SelectFocusWidth, num3 + offset.X);
-				num4 = Math.Max(num2 + SelectFocusWidth, num4 + offset.Y);
+				right = Math.Max(left + SelectFocusWidth, right + offset.X);
+				bottom = Math.Max(top + SelectFocusWidth, bottom + offset.Y);
 				break;
 			case HitResult.BottomHandle_Value:
-				num4 = Math.Max(num2 + SelectFocusWidth, num4 + offset.Y);
+				bottom = Math.Max(top + SelectFocusWidth, bottom + offset.Y);
 				break;
 			case HitResult.BottomLeftHandle_Value:
-				num = Math.Min(num + offset.X, num3 - SelectFocusWidth);
-				num4 = Math.Max(num2 + SelectFocusWidth, num4 + offset.Y);
+				left = Math.Min(left + offset.X, right - SelectFocusWidth);
+				bottom = Math.Max(top + SelectFocusWidth, bottom + offset.Y);
 				break;
 			case HitResult.LeftHandle_Value:
-				num = Math.Min(num + offset.X, num3 - SelectFocusWidth);
+				left = Math.Min(left + offset.X, right - SelectFocusWidth);
 				break;
 			}
-			result.X = num;
-			result.Y = num2;
-			result.Width = num3 - num;
-			result.Height = num4 - num2;
+			result.X = left;
+			result.Y = top;
+			result.Width = right - left;
+			result.Height = bottom - top;
 			return result;
 		}
 
@@ -776,7 +777,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 				if (parent is FlowLayoutPanel)
 				{
 					Control childAtPoint = ((FlowLayoutPanel)parent).GetChildAtPoint(value.Location);
-					List<Control> list = new List<Control>();
+					List<Control> rowControls = new List<Control>();
 					if (childAtPoint != null)
 					{
 						for (int i = 0; i < ((FlowLayoutPanel)parent).Controls.Count; i++)
@@ -784,7 +785,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 							Point location = ((FlowLayoutPanel)parent).Controls[i].Location;
 							if (location.Y >= childAtPoint.Location.Y && location.Y <= childAtPoint.Location.Y + childAtPoint.Height)
 							{
-								list.Add(((FlowLayoutPanel)parent).Controls[i]);
+								rowControls.Add(((FlowLayoutPanel)parent).Controls[i]);
 							}
 						}
 						pos = ((FlowLayoutPanel)parent).Controls.GetChildIndex(childAtPoint, false);
@@ -792,19 +793,19 @@ namespace Kingdee.BOS.FormDesigner.widget
 					// With a row limit, a full row gives the new control the hit child's width;
 					// otherwise the row shares the panel width less 20, e.g. (420-20)/(3+1)=100
 					// for 3 controls.
-					if (((KDFlowLayoutPanel)parent).MaxCountPerRow > 0 && list.Count > 0)
+					if (((KDFlowLayoutPanel)parent).MaxCountPerRow > 0 && rowControls.Count > 0)
 					{
-						if (list.Count == ((KDFlowLayoutPanel)parent).MaxCountPerRow)
+						if (rowControls.Count == ((KDFlowLayoutPanel)parent).MaxCountPerRow)
 						{
 							this.control.Width = childAtPoint.Width;
 						}
 						else
 						{
-							for (int j = 0; j < list.Count; j++)
+							for (int j = 0; j < rowControls.Count; j++)
 							{
-								list[j].Width = (parent.Width - 20) / (list.Count + 1);
+								rowControls[j].Width = (parent.Width - 20) / (rowControls.Count + 1);
 							}
-							this.control.Width = list[0].Width;
+							this.control.Width = rowControls[0].Width;
 						}
 					}
 				}

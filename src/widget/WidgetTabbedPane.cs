@@ -47,13 +47,13 @@ namespace Kingdee.BOS.FormDesigner.widget {
         /// </summary>
         protected override void copyChild(WidgetContainerBase conItem, Control con, OverlayWindow tagetOverWnd, object model) {
             if (conItem is WidgetTabbedPane) {
-                XtraTabControl tab1 = (XtraTabControl)conItem.getControl();
-                XtraTabControl tab2 = (XtraTabControl)con;
-                for (int i = 0; i < tab1.TabPages.Count; i++) {
-                    XtraTabPage tp1 = tab1.TabPages[i];
-                    XtraTabPage tp2 = tab2.TabPages[i];
-                    foreach (Control c in tp1.Controls) {// c是控件
-                        Control ctrlNew = tagetOverWnd.getEventsProxy().FirePrepareCopyControl(c.Bounds, c, tp2, model);
+                XtraTabControl sourceTabs = (XtraTabControl)conItem.getControl();
+                XtraTabControl targetTabs = (XtraTabControl)con;
+                for (int i = 0; i < sourceTabs.TabPages.Count; i++) {
+                    XtraTabPage sourcePage = sourceTabs.TabPages[i];
+                    XtraTabPage targetPage = targetTabs.TabPages[i];
+                    foreach (Control c in sourcePage.Controls) {// c是控件
+                        Control ctrlNew = tagetOverWnd.getEventsProxy().FirePrepareCopyControl(c.Bounds, c, targetPage, model);
                         WidgetItemBase item = overWnd.getItemFromControl(c);
                         if (item is WidgetContainerBase) {
                             copyChild((WidgetContainerBase)item, ctrlNew, tagetOverWnd, model);
