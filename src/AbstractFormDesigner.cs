@@ -90,8 +90,7 @@ namespace Kingdee.BOS.FormDesigner
 			// Clearing first keeps the item names unique, so the name lookups below find exactly
 			// one item each.
 			this.barManager1.Items.Clear();
-			DevExpress.XtraBars.BarItems items = this.barManager1.Items;
-			DevExpress.XtraBars.BarItem[] value = new DevExpress.XtraBars.BarItem[]
+			this.barManager1.Items.AddRange(new DevExpress.XtraBars.BarItem[]
 			{
 				new DevExpress.XtraBars.BarButtonItem
 				{
@@ -103,8 +102,7 @@ namespace Kingdee.BOS.FormDesigner
 					Name = "mnuSendToBack",
 					Caption = "&Send to Back"
 				}
-			};
-			items.AddRange(value);
+			});
 			// The previous popup is disposed before a new one replaces it, so repeated
 			// right-clicks do not pile up menus.
 			if (this.popupMenu != null)

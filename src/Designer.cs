@@ -24,7 +24,7 @@ namespace Kingdee.BOS.FormDesigner
 
         public Designer()
         {
-            overWnd = new OverlayWindow((IDesigner)this);
+            overWnd = new OverlayWindow(this);
             eventsProxy = new DesignerEventsProxy(this);
             toolbar = new ToolBarOperation(overWnd);
         }
@@ -35,7 +35,7 @@ namespace Kingdee.BOS.FormDesigner
             // When a top control is given, the overlay tracks its bounds in parent coordinates.
             // Otherwise it fills the panel's client area.
             Control scroll = topControl == null ? panel : topControl;
-            overWnd = new OverlayWindow((IDesigner)this, scroll);
+            overWnd = new OverlayWindow(this, scroll);
             eventsProxy = new DesignerEventsProxy(this);
             toolbar = new ToolBarOperation(overWnd);
             panel.Controls.Add(overWnd);

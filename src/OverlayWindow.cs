@@ -270,8 +270,7 @@ namespace Kingdee.BOS.FormDesigner
         /// </summary>
         public void add(Control comp, Control parent, object para)
         {
-            WidgetItemBase item = null;
-            item = createWidgetItem(comp);
+            WidgetItemBase item = createWidgetItem(comp);
             if (item != null)
             {
                 if (isAddToUndo())
@@ -483,8 +482,7 @@ namespace Kingdee.BOS.FormDesigner
         /// </summary>
         public void RemoveControl(Control ctrl, Control parent)
         {
-            WidgetItemBase item = null;
-            item = getItemFromControl(ctrl);
+            WidgetItemBase item = getItemFromControl(ctrl);
             if (item != null)
             {
                 if (isAddToUndo())

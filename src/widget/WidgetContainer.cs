@@ -242,7 +242,7 @@ namespace Kingdee.BOS.FormDesigner.widget
         public override System.Collections.Generic.List<Control> getChildrenControls()
         {
             System.Collections.Generic.List<Control> children = new System.Collections.Generic.List<Control>();
-            foreach (Control containercontrol in ((Control)((KDContainer)control).ContentPanel).Controls)
+            foreach (Control containercontrol in ((KDContainer)control).ContentPanel.Controls)
             {
                 children.Add(containercontrol);
             }

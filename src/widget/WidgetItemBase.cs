@@ -140,8 +140,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 
 		public virtual int getTabIndex()
 		{
-			Control @control = this.control;
-			return @control.TabIndex;
+			return this.control.TabIndex;
 		}
 
 		public virtual void setTabIndex(int value)
@@ -553,8 +552,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 			}
 			if (!this.overWnd.getSelection().isItemSelected(this))
 			{
-				Rectangle clientRect2 = this.getClientRect();
-				if (clientRect2.Contains(pt))
+				if (this.getClientRect().Contains(pt))
 				{
 					return HitResult.InDragMoveHandle_Value;
 				}
@@ -565,58 +563,57 @@ namespace Kingdee.BOS.FormDesigner.widget
 				// A selected item is grown by 6 so handles drawn just outside its bounds can still
 				// be hit.
 				rectangle.Inflate(6, 6);
-				Rectangle clientRect3 = this.getClientRect();
+				Rectangle clientRect = this.getClientRect();
 				if (!rectangle.Contains(pt))
 				{
 					return HitResult.None_Value;
 				}
-				Rectangle clientRect4 = this.getClientRect();
 				// Handles are tested clockwise from the top-left by moving one 5x5 rectangle, in
 				// the same order they are drawn; the first match wins.
-				Rectangle r = new Rectangle(clientRect4.X - SelectFocusWidth, this.getClientRect().Y - SelectFocusWidth, SelectFocusWidth, SelectFocusWidth);
+				Rectangle r = new Rectangle(clientRect.X - SelectFocusWidth, clientRect.Y - SelectFocusWidth, SelectFocusWidth, SelectFocusWidth);
 				if (this.hasDragHandle())
 				{
 					if (r.Contains(pt))
 					{
 						return HitResult.TopLeftHandle_Value;
 					}
-					r.X = clientRect3.X + clientRect3.Width / 2 - 2;
+					r.X = clientRect.X + clientRect.Width / 2 - 2;
 					if (r.Contains(pt))
 					{
 						return HitResult.TopHandle_Value;
 					}
-					r.X = clientRect3.X + clientRect3.Width + 1;
+					r.X = clientRect.X + clientRect.Width + 1;
 					if (r.Contains(pt))
 					{
 						return HitResult.TopRightHandle_Value;
 					}
-					r.Y = clientRect3.Y + clientRect3.Height / 2 - 2;
+					r.Y = clientRect.Y + clientRect.Height / 2 - 2;
 					if (r.Contains(pt))
 					{
 						return HitResult.RightHandle_Value;
 					}
-					r.Y = clientRect3.Y + clientRect3.Height + 1;
+					r.Y = clientRect.Y + clientRect.Height + 1;
 					if (r.Contains(pt))
 					{
 						return HitResult.BottomRightHandle_Value;
 					}
-					r.X = clientRect3.X + clientRect3.Width / 2 - 2;
+					r.X = clientRect.X + clientRect.Width / 2 - 2;
 					if (r.Contains(pt))
 					{
 						return HitResult.BottomHandle_Value;
 					}
-					r.X = clientRect3.X - SelectFocusWidth;
+					r.X = clientRect.X - SelectFocusWidth;
 					if (r.Contains(pt))
 					{
 						return HitResult.BottomLeftHandle_Value;
 					}
-					r.Y = clientRect3.Y + clientRect3.Height / 2 - 2;
+					r.Y = clientRect.Y + clientRect.Height / 2 - 2;
 					if (r.Contains(pt))
 					{
 						return HitResult.LeftHandle_Value;
 					}
 				}
-				if (clientRect3.Contains(pt))
+				if (clientRect.Contains(pt))
 				{
 					return HitResult.InDragMoveHandle_Value;
 				}
@@ -693,12 +690,8 @@ namespace Kingdee.BOS.FormDesigner.widget
 				this.setBackColor((Color)value);
 				break;
 			case PropertyType.ClientRect_Value:
-			{
-				WidgetItemBase.ItemPosition itemPosition = (WidgetItemBase.ItemPosition)value;
-				Rectangle rect = itemPosition.getRect();
-				this.setClientRect(rect);
+				this.setClientRect(((WidgetItemBase.ItemPosition)value).getRect());
 				break;
-			}
 			case PropertyType.Text_Value:
 				this.setText(value);
 				break;
@@ -732,8 +725,7 @@ namespace Kingdee.BOS.FormDesigner.widget
 
 		public virtual Rectangle getClientRect()
 		{
-			Rectangle bounds = this.control.Bounds;
-			return this.overWnd.ParentToDesignForm(this.control.Parent, bounds);
+			return this.overWnd.ParentToDesignForm(this.control.Parent, this.control.Bounds);
 		}
 
 		/// <summary>
@@ -776,19 +768,19 @@ namespace Kingdee.BOS.FormDesigner.widget
 				// siblings in that child's row are gathered for the width rule.
 				if (parent is FlowLayoutPanel)
 				{
-					Control childAtPoint = ((FlowLayoutPanel)parent).GetChildAtPoint(value.Location);
+					Control childAtPoint = parent.GetChildAtPoint(value.Location);
 					List<Control> rowControls = new List<Control>();
 					if (childAtPoint != null)
 					{
-						for (int i = 0; i < ((FlowLayoutPanel)parent).Controls.Count; i++)
+						for (int i = 0; i < parent.Controls.Count; i++)
 						{
-							Point location = ((FlowLayoutPanel)parent).Controls[i].Location;
+							Point location = parent.Controls[i].Location;
 							if (location.Y >= childAtPoint.Location.Y && location.Y <= childAtPoint.Location.Y + childAtPoint.Height)
 							{
-								rowControls.Add(((FlowLayoutPanel)parent).Controls[i]);
+								rowControls.Add(parent.Controls[i]);
 							}
 						}
-						pos = ((FlowLayoutPanel)parent).Controls.GetChildIndex(childAtPoint, false);
+						pos = parent.Controls.GetChildIndex(childAtPoint, false);
 					}
 					// With a row limit, a full row gives the new control the hit child's width;
 					// otherwise the row shares the panel width less 20, e.g. (420-20)/(3+1)=100

@@ -15,9 +15,8 @@ namespace Kingdee.BOS.FormDesigner.widget
         public override void setText(object value)
         {
             base.setText(value);
-            System.Windows.Forms.Label local = ((System.Windows.Forms.Label)control);
             // value must not be null; ToString is called on it directly.
-            local.Text = value.ToString();
+            control.Text = value.ToString();
         }
 
         public override void mouseDoubleClick(MouseEventArgs e)

@@ -75,7 +75,7 @@ namespace Kingdee.BOS.FormDesigner.widget {
             if (flowPanel != null) {
                 System.Drawing.Rectangle r = flowPanel.Bounds;
                 r.Y -= overWnd.Bounds.Y;
-                return overWnd.ParentToDesignForm((System.Windows.Forms.Control)flowPanel.Parent, r);
+                return overWnd.ParentToDesignForm(flowPanel.Parent, r);
 
             }
             return base.getContainerClientRect();

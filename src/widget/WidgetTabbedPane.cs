@@ -34,8 +34,7 @@ namespace Kingdee.BOS.FormDesigner.widget {
         /// control.
         /// </summary>
         public override bool handleCreateOnItem(Object data, int createType, System.Drawing.Rectangle rect) {  
-            bool handled = false;
-            return handled;
+            return false;
         }
         public override Control getContainerControl() {
             return control;
