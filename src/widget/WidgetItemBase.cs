@@ -559,11 +559,11 @@ namespace Kingdee.BOS.FormDesigner.widget
 			}
 			else
 			{
-				Rectangle rectangle = this.getClientRect();
+				Rectangle clientRect = this.getClientRect();
+				Rectangle rectangle = clientRect;
 				// A selected item is grown by 6 so handles drawn just outside its bounds can still
 				// be hit.
 				rectangle.Inflate(6, 6);
-				Rectangle clientRect = this.getClientRect();
 				if (!rectangle.Contains(pt))
 				{
 					return HitResult.None_Value;
